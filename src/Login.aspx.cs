@@ -27,7 +27,6 @@ namespace PRIVOVIO.Web
             {
                 using (DbORM db = new DbORM())
                 {
-                    UserInfo user = new PRIVOVIO.Data.UserInfoData(db).CheckUserInfo(uid.Text, pwd.Text.Encryption());
                     int groupID = 0;
                     if (db.CountRows<UserGroup>() == 0)
                     {//创建一个默认组
@@ -49,6 +48,8 @@ namespace PRIVOVIO.Web
                         u.UserGroupID = groupID;
                         db.Insert(u);
                     }
+
+                    UserInfo user = new PRIVOVIO.Data.UserInfoData(db).CheckUserInfo(uid.Text, pwd.Text.Encryption());
 
                     if (user.ID > 0)
                     {

@@ -10,6 +10,40 @@ namespace PRIVOVIO.Web.UC
 {
     public partial class ButianListPage : System.Web.UI.UserControl
     {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            SiteFun.HiddenMsg(panMsg);
+            using (DbORM orm = new DbORM())
+            {
+                var ck = SiteCookie.Get();
+                var user = new Data.UserInfoData(orm).CheckUserInfo(ck.Username, SiteFun.Encryption(ck.Password));
+                btnDel.Visible = orm.GetModel<Data.Model.UserGroup>(user.UserGroupID).DelButian;
+
+                //本单位与下属单位的补填申请，按机构与补填日期筛选
+                int jgid = SiteFun.QueryInt("jgid");
+                string rq = SiteFun.Query("rq") ?? string.Empty;
+                string where = "[jgid] IN (" + user.JigouID + GetJigouIdList(orm, user.JigouID, 0, jgid) + ")";
+                var args = new System.Collections.Generic.List<object>();
+                if (jgid > 0)
+                {
+                    where += " AND [jgid] = @" + args.Count;
+                    args.Add(jgid);
+                }
+                if (rq.Length > 0)
+                {
+                    where += " AND [BuTime] = @" + args.Count;
+                    args.Add(SiteFun.ToDate(rq).Date);
+                }
+                txtRQ.Text = rq;
+
+                int page = Math.Max(SiteFun.QueryInt("page"), 1);
+                var list = orm.SelectModel<Data.Model.Butian>(page, 20, where, "ID", "DESC", args.ToArray());
+                butianList.DataSource = list;
+                butianList.DataBind();
+                lblPager.Text = new SitePager().Make(list.Number, page, 20, "?act=butianlist&amp;jgid=" + jgid + "&amp;rq=" + SiteFun.UrlEncode(rq) + "&amp;page={0}");
+            }
+        }
+
         /// <summary>
         /// 根据机构ID获取单位名称
         /// </summary>

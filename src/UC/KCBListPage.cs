@@ -23,6 +23,39 @@ namespace PRIVOVIO.Web.UC
         protected System.Web.UI.WebControls.TextBox txtYear;
         protected System.Web.UI.WebControls.Button btnSear;
 
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            SiteFun.HiddenMsg(panMsg);
+            using (DbORM orm = new DbORM())
+            {
+                SiteCookieModel cookieModel = SiteCookie.Get();
+                UserInfo userInfoModel = new UserInfoData(orm).CheckUserInfo(cookieModel.Username, SiteFun.Encryption(cookieModel.Password));
+
+                //本单位与下属单位的课程表，按机构（0为全部）与年份筛选
+                int jgid = SiteFun.QueryInt("jgid");
+                int year = SiteFun.QueryInt("dt");
+                string where = "[jgid] IN (" + userInfoModel.JigouID + GetJigouIdList(orm, userInfoModel.JigouID, 0) + ")";
+                if (jgid > 0)
+                {
+                    where += " AND [jgid] = @0";
+                }
+                if (year > 0)
+                {
+                    where += " AND [year] = @1";
+                }
+                if (dlJigou.Items.FindByValue(jgid.ToString()) != null)
+                {
+                    dlJigou.SelectedValue = jgid.ToString();
+                }
+                txtYear.Text = year > 0 ? year.ToString() : string.Empty;
+
+                int page = Math.Max(SiteFun.QueryInt("page"), 1);
+                DbModelList<PeriodRecord> list = orm.SelectModel<PeriodRecord>(page, 20, where, "id", "DESC", jgid, year);
+                kcbList.DataSource = list;
+                kcbList.DataBind();
+                lblPager.Text = new SitePager().Make(list.Number, page, 20, "?act=kcblist&amp;jgid=" + jgid + "&amp;dt=" + year + "&amp;page={0}");
+            }
+        }
         /// <summary>
         /// 根据ID获取单位
         /// </summary>

@@ -21,6 +21,56 @@ namespace PRIVOVIO.Web.UC
         protected TextBox txtTime;
         protected Button btnSear;
 
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            SiteFun.HiddenMsg(panMsg);
+            using (DbORM orm = new DbORM())
+            {
+                SiteCookieModel ck = SiteCookie.Get();
+                UserInfo user = new UserInfoData(orm).CheckUserInfo(ck.Username, SiteFun.Encryption(ck.Password));
+                btnDel.Visible = orm.GetModel<UserGroup>(user.UserGroupID).DelOpLog;
+
+                //按用户姓名、内容、用户所属机构与日期筛选
+                string namekey = SiteFun.Query("namekey") ?? string.Empty;
+                string ckey = SiteFun.Query("ckey") ?? string.Empty;
+                int jgid = SiteFun.QueryInt("jgid");
+                string rq = SiteFun.Query("rq") ?? string.Empty;
+                GetJigouIdList(orm, user.JigouID, 0, jgid.ToString());
+                List<string> where = new List<string>();
+                List<object> args = new List<object>();
+                if (namekey.Length > 0)
+                {
+                    where.Add("[UserInfoID] IN (SELECT [ID] FROM [UserInfo] WHERE [Name] LIKE @" + args.Count + ")");
+                    args.Add("%" + namekey + "%");
+                }
+                if (ckey.Length > 0)
+                {
+                    where.Add("[Content] LIKE @" + args.Count);
+                    args.Add("%" + ckey + "%");
+                }
+                if (jgid > 0)
+                {
+                    where.Add("[UserInfoID] IN (SELECT [ID] FROM [UserInfo] WHERE [JigouID] = @" + args.Count + ")");
+                    args.Add(jgid);
+                }
+                if (rq.Length > 0)
+                {
+                    where.Add("[AddTime] >= @" + args.Count + " AND [AddTime] < @" + (args.Count + 1));
+                    args.Add(SiteFun.ToDate(rq).Date);
+                    args.Add(SiteFun.ToDate(rq).Date.AddDays(1));
+                }
+                txtNameKey.Text = namekey;
+                txtContentKey.Text = ckey;
+                txtTime.Text = rq;
+
+                int page = Math.Max(SiteFun.QueryInt("page"), 1);
+                DbModelList<OpLog> list = orm.SelectModel<OpLog>(page, 20, string.Join(" AND ", where), "ID", "DESC", args.ToArray());
+                logList.DataSource = list;
+                logList.DataBind();
+                lblPager.Text = new SitePager().Make(list.Number, page, 20, "?act=oplog&amp;namekey=" + SiteFun.UrlEncode(namekey) + "&amp;ckey=" + SiteFun.UrlEncode(ckey) + "&amp;jgid=" + jgid + "&amp;rq=" + SiteFun.UrlEncode(rq) + "&amp;page={0}");
+            }
+        }
+
         /// <summary>
         /// 递归树形获取机构列表
         /// </summary>

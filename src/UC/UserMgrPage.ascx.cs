@@ -34,6 +34,64 @@ namespace PRIVOVIO.Web.UC
             DataBind();
         }
 
+        /// <summary>
+        /// 绑定表单、下拉列表与用户列表
+        /// </summary>
+        private void BindDB()
+        {
+            using (DbORM orm = new DbORM())
+            {
+                _user = orm.GetModel<PRIVOVIO.Data.Model.UserInfo>(SiteFun.QueryInt("id"));
+
+                searJigou.Items.Clear();
+                AppendJigousToList(orm, 0, 0);
+                dlGroup.Items.Clear();
+                foreach (UserGroup group in orm.SelectModel<UserGroup>(1, int.MaxValue))
+                {
+                    dlGroup.Items.Add(new ListItem(group.Name, group.ID.ToString()));
+                }
+
+                if (_user.ID > 0)
+                {
+                    txtUsername.Text = _user.Username;
+                    txtName.Text = _user.Name;
+                    SelectValue(dlJigou, _user.JigouID);
+                    SelectValue(dlGroup, _user.UserGroupID);
+                    btnSave.Text = "修改";
+                }
+                btnDel.Visible = _user.ID > 0;
+
+                //按机构与用户名筛选
+                int jg = SiteFun.QueryInt("jg");
+                string un = SiteFun.Query("un") ?? string.Empty;
+                string where = "1 = 1";
+                if (jg > 0)
+                {
+                    where += " AND [JigouID] = @0";
+                }
+                if (un.Length > 0)
+                {
+                    where += " AND [Username] LIKE @1";
+                }
+                SelectValue(searJigou, jg);
+                sUsername.Text = un;
+
+                int page = Math.Max(SiteFun.QueryInt("page"), 1);
+                DbModelList<PRIVOVIO.Data.Model.UserInfo> list = orm.SelectModel<PRIVOVIO.Data.Model.UserInfo>(page, 20, where, "ID", "DESC", jg, "%" + un + "%");
+                listUsers.DataSource = list;
+                listUsers.DataBind();
+                lblPager.Text = new SitePager().Make(list.Number, page, 20, "?act=usermgr&amp;jg=" + jg + "&amp;un=" + SiteFun.UrlEncode(un) + "&amp;page={0}");
+            }
+        }
+
+        private static void SelectValue(DropDownList list, int value)
+        {
+            if (list.Items.FindByValue(value.ToString()) != null)
+            {
+                list.SelectedValue = value.ToString();
+            }
+        }
+
         public string GetJigouName(int jigouid)
         {
             string rstr = "--";
