@@ -23,6 +23,9 @@ namespace PRIVOVIO.Web.UC
                 SiteCookieModel cookie = SiteCookie.Get();
                 UserInfo uinfo = new UserInfoData(orm).CheckUserInfo(cookie.Username, SiteFun.Encryption(cookie.Password));
                 UserGroup ugroup = orm.GetModel<UserGroup>(uinfo.UserGroupID);
+                panZDAdd.Visible = ugroup.PostZhongDui;
+                panDDAdd.Visible = ugroup.PostDaDui;
+                panZhiDAdd.Visible = ugroup.PostZhiDui;
 
                 DbModelList<Butian> myVerifyButianList = orm.SelectModel<Butian>(1, int.MaxValue, "[UserInfoID] = " + uinfo.ID + " AND [IsVerify] = 1 AND [IsEnd] = 0 AND [StartTime] <= '" + DateTime.Now + "' AND [EndTime] >= '" + DateTime.Now + "'");
                 if (myVerifyButianList.Count > 0)

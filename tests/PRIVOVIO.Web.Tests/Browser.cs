@@ -50,6 +50,14 @@ namespace PRIVOVIO.Web.Tests
             return fields;
         }
 
+        /// <summary>The value of the option of a select (found by its ID's suffix) whose text, without its indent, is the given one.</summary>
+        public string Option(string id, string text)
+        {
+            var select = Regex.Match(Html, "<select\\b[^>]*name=\"" + Regex.Escape(Name(id)) + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline);
+            return Regex.Matches(select.Groups[1].Value, "<option\\b[^>]*value=\"([^\"]*)\"[^>]*>([^<]*)</option>")
+                .First(o => WebUtility.HtmlDecode(o.Groups[2].Value).Trim('\u3000', ' ') == text).Groups[1].Value;
+        }
+
         private static string Attr(string tag, string attr)
         {
             var m = Regex.Match(tag, "\\s" + attr + "=\"([^\"]*)\"");
