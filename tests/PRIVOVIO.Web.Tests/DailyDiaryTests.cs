@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace PRIVOVIO.Web.Tests
+{
+    public class DailyDiaryTests
+    {
+        private static readonly string Yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+
+        private static int DiaryId(Browser user, string list, string print)
+        {
+            return int.Parse(Regex.Match(user.Get("Default.aspx?act=" + list).Html, print + "\\?id=(\\d+)").Groups[1].Value);
+        }
+
+        [Fact]
+        public void SquadronDiaryIsFiledForYesterdayWithItsRowsAndChangedAgain()
+        {
+            string unit;
+            var user = Setup.User("中队", out unit, "cbPostZhongDui", "cbListZhongDui");
+            var form = user.Get("Default.aspx?act=zdpost");
+            Assert.Contains("value=\"新建\"", form.Html);
+            Assert.Contains("value=\"" + Yesterday + "\"", form.Html);
+
+            var saved = user.Post(form, "btnSave", ("tq", "晴"), ("zcydrs", "10"), ("zcsdrs", "9"), ("bzrsgb", "2"), ("bzrszs", "3"),
+                ("cpcs_jcr", "张三"), ("cpcs_sj", Yesterday + " 22:00:00"), ("cpcs_jcqk", "正常"),
+                ("zdlsldqs_gbxm", "李四"), ("zdlsldqs_gx", "父子"), ("zdlsldqs_qsxm", "李父"),
+                ("qjwc_xm", "王五"), ("qjwc_zw", "班长"), ("qjwc_sy", "探亲"), ("qjwc_pzr", "赵六"));
+            Assert.Contains("value=\"修改\"", saved.Html);
+            Assert.Contains("value=\"晴\"", saved.Html);
+            Assert.Contains(">90%<", saved.Html);
+            Assert.Contains(">5<", saved.Html);
+            Assert.Contains("value=\"张三\"", saved.Html);
+            Assert.Contains("value=\"李父\"", saved.Html);
+            Assert.Contains("value=\"王五\"", saved.Html);
+
+            saved = user.Post(saved, "btnSave", ("tq", "雨"), ("qjwc_xm", ""));
+            Assert.Contains("value=\"雨\"", saved.Html);
+            Assert.DoesNotContain("value=\"王五\"", saved.Html);
+            Assert.Contains("value=\"张三\"", saved.Html);
+
+            var print = user.Get("zdprint.aspx?id=" + DiaryId(user, "zdlist", "zdprint.aspx")).Html;
+            Assert.Contains(unit + DateTime.Today.AddDays(-1).ToString("yyyy年MM月dd日"), print);
+            Assert.Contains("雨", print);
+            Assert.Contains("张三", print);
+            Assert.Contains("李父", print);
+            Assert.Single(Regex.Matches(print, "无记录"));
+        }
+
+        [Fact]
+        public void PastSquadronDayWithoutBackFillIsReadOnly()
+        {
+            string unit;
+            var user = Setup.User("中队", out unit, "cbPostZhongDui");
+            user.Post(user.Get("Default.aspx?act=zdpost"), "btnSave", ("tq", "晴"));
+            var past = user.Get("Default.aspx?act=zdpost&rq=" + Yesterday).Html;
+            Assert.Contains("value=\"晴\"", past);
+            Assert.Contains("现在不可以操作中队日记，请在规定时间内操作", past);
+            Assert.DoesNotContain("btnSave", past);
+            Assert.DoesNotContain("增加一行", past);
+        }
+
+        [Fact]
+        public void HolidayGroupOutsideItsDutyHoursMayNotSave()
+        {
+            string unit;
+            var user = Setup.User("中队", out unit, "cbPostZhongDui", "cbIsHR", "txtEHR=0");
+            Assert.Contains("现在不可以操作中队日记，请在规定时间内操作", user.Get("Default.aspx?act=zdpost").Html);
+        }
+
+        [Fact]
+        public void BattalionDiaryIsFiledWithItsRowsAndPrinted()
+        {
+            string unit;
+            var user = Setup.User("大队", out unit, "cbPostDaDui", "cbListDaDui");
+            var saved = user.Post(user.Get("Default.aspx?act=ddpost"), "BtnSave", ("tq", "阴"), ("syrs", "7"), ("sywzgy", "2"),
+                ("cpcs_jcr", "钱七"), ("cpcs_sj", Yesterday + " 23:00:00"), ("cpcs_jcqk", "良好"));
+            Assert.Contains("value=\"修改\"", saved.Html);
+            Assert.Contains("value=\"阴\"", saved.Html);
+            Assert.Contains(">9<", saved.Html);
+            Assert.Contains("value=\"钱七\"", saved.Html);
+
+            var past = user.Get("Default.aspx?act=ddpost&rq=" + Yesterday).Html;
+            Assert.Contains("现在不可以操作大队日记，请在规定时间内操作", past);
+            Assert.DoesNotContain("BtnSave", past);
+
+            var print = user.Get("ddprint.aspx?id=" + DiaryId(user, "ddlist", "ddprint.aspx")).Html;
+            Assert.Contains("阴", print);
+            Assert.Contains("钱七", print);
+            Assert.Single(Regex.Matches(print, "无记录"));
+        }
+
+        public static IEnumerable<object[]> RowPages()
+        {
+            yield return new object[] { "SquadronInspectionPage.aspx", new[] { "jcr", "qk" }, "sj", "中队查铺查哨" };
+            yield return new object[] { "ajax_zhidlgry.aspx", new[] { "gbxm", "gx", "qsxm" }, "laidsj", "中队临时来队亲戚" };
+            yield return new object[] { "ajax_zdqjwc.aspx", new[] { "xm", "zw", "sy" }, "ldsj", "中队请假外出" };
+            yield return new object[] { "ajax_ddcpcs.aspx", new[] { "jcr", "qk" }, "sj", "大队查铺查哨" };
+            yield return new object[] { "ajax_ddlsldqs.aspx", new[] { "xm", "zw", "sy" }, "ldsj", "大队请假外出" };
+        }
+
+        [Theory]
+        [MemberData(nameof(RowPages))]
+        public void RowPageAddsChangesAndDeletesARow(string page, string[] names, string date, string log)
+        {
+            Assert.Equal("", new Browser().Get(page + "?ysrjid=1&showbtn=True").Html.Trim());
+            var admin = Setup.Admin();
+            int diary = new Random().Next(100000, 900000);
+            string url = page + "?ysrjid=" + diary + "&showbtn=True";
+            var fields = new List<KeyValuePair<string, string>> { new("id", "0"), new(date, "2026-01-02 03:04:05") };
+            foreach (var name in names) fields.Add(new(name, "甲" + name));
+            var added = admin.Send(new Uri(Browser.Base, url), fields).Html;
+            Assert.Contains("value=\"甲" + names[0] + "\"", added);
+            Assert.Contains("2026-01-02 03:04:05", added);
+            Assert.Contains("修改/删除", added);
+
+            string id = Regex.Match(added, "type=\"hidden\" id=\"\\w+?(\\d+)\" value=\"(\\d+)\"").Groups[2].Value;
+            fields[0] = new("id", id);
+            fields[2] = new(names[0], "乙");
+            Assert.Contains("value=\"乙\"", admin.Send(new Uri(Browser.Base, url), fields).Html);
+
+            var empty = new List<KeyValuePair<string, string>> { new("id", id) };
+            Assert.DoesNotContain("value=\"乙\"", admin.Send(new Uri(Browser.Base, url), empty).Html);
+            Assert.DoesNotContain("修改/删除", admin.Get(page + "?ysrjid=" + diary + "&showbtn=False").Html);
+            Assert.Contains("删除了一个" + log, admin.Get("Default.aspx?act=oplog").Html);
+        }
+    }
+}
