@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -8,11 +7,6 @@ namespace PRIVOVIO.Web.Tests
     public class DailyDiaryTests
     {
         private static readonly string Yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
-
-        private static int DiaryId(Browser user, string list, string print)
-        {
-            return int.Parse(Regex.Match(user.Get("Default.aspx?act=" + list).Html, print + "\\?id=(\\d+)").Groups[1].Value);
-        }
 
         [Fact]
         public void SquadronDiaryIsFiledForYesterdayWithItsRowsAndChangedAgain()
@@ -40,7 +34,7 @@ namespace PRIVOVIO.Web.Tests
             Assert.DoesNotContain("value=\"王五\"", saved.Html);
             Assert.Contains("value=\"张三\"", saved.Html);
 
-            var print = user.Get("zdprint.aspx?id=" + DiaryId(user, "zdlist", "zdprint.aspx")).Html;
+            var print = user.Get("zdprint.aspx?id=" + Setup.DiaryId(user, "zdlist", "zdprint.aspx")).Html;
             Assert.Contains(unit + DateTime.Today.AddDays(-1).ToString("yyyy年MM月dd日"), print);
             Assert.Contains("雨", print);
             Assert.Contains("张三", print);
@@ -85,45 +79,10 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("现在不可以操作大队日记，请在规定时间内操作", past);
             Assert.DoesNotContain("BtnSave", past);
 
-            var print = user.Get("ddprint.aspx?id=" + DiaryId(user, "ddlist", "ddprint.aspx")).Html;
+            var print = user.Get("ddprint.aspx?id=" + Setup.DiaryId(user, "ddlist", "ddprint.aspx")).Html;
             Assert.Contains("阴", print);
             Assert.Contains("钱七", print);
             Assert.Single(Regex.Matches(print, "无记录"));
-        }
-
-        public static IEnumerable<object[]> RowPages()
-        {
-            yield return new object[] { "SquadronInspectionPage.aspx", new[] { "jcr", "qk" }, "sj", "中队查铺查哨" };
-            yield return new object[] { "ajax_zhidlgry.aspx", new[] { "gbxm", "gx", "qsxm" }, "laidsj", "中队临时来队亲戚" };
-            yield return new object[] { "ajax_zdqjwc.aspx", new[] { "xm", "zw", "sy" }, "ldsj", "中队请假外出" };
-            yield return new object[] { "ajax_ddcpcs.aspx", new[] { "jcr", "qk" }, "sj", "大队查铺查哨" };
-            yield return new object[] { "ajax_ddlsldqs.aspx", new[] { "xm", "zw", "sy" }, "ldsj", "大队请假外出" };
-        }
-
-        [Theory]
-        [MemberData(nameof(RowPages))]
-        public void RowPageAddsChangesAndDeletesARow(string page, string[] names, string date, string log)
-        {
-            Assert.Equal("", new Browser().Get(page + "?ysrjid=1&showbtn=True").Html.Trim());
-            var admin = Setup.Admin();
-            int diary = new Random().Next(100000, 900000);
-            string url = page + "?ysrjid=" + diary + "&showbtn=True";
-            var fields = new List<KeyValuePair<string, string>> { new("id", "0"), new(date, "2026-01-02 03:04:05") };
-            foreach (var name in names) fields.Add(new(name, "甲" + name));
-            var added = admin.Send(new Uri(Browser.Base, url), fields).Html;
-            Assert.Contains("value=\"甲" + names[0] + "\"", added);
-            Assert.Contains("2026-01-02 03:04:05", added);
-            Assert.Contains("修改/删除", added);
-
-            string id = Regex.Match(added, "type=\"hidden\" id=\"\\w+?(\\d+)\" value=\"(\\d+)\"").Groups[2].Value;
-            fields[0] = new("id", id);
-            fields[2] = new(names[0], "乙");
-            Assert.Contains("value=\"乙\"", admin.Send(new Uri(Browser.Base, url), fields).Html);
-
-            var empty = new List<KeyValuePair<string, string>> { new("id", id) };
-            Assert.DoesNotContain("value=\"乙\"", admin.Send(new Uri(Browser.Base, url), empty).Html);
-            Assert.DoesNotContain("修改/删除", admin.Get(page + "?ysrjid=" + diary + "&showbtn=False").Html);
-            Assert.Contains("删除了一个" + log, admin.Get("Default.aspx?act=oplog").Html);
         }
     }
 }

@@ -61,6 +61,12 @@ namespace PRIVOVIO.Web.Tests
             return user;
         }
 
+        /// <summary>The ID of the first record that a diary list (zdlist, ddlist, zhidlist) links to its print view.</summary>
+        public static int DiaryId(Browser user, string list, string print)
+        {
+            return int.Parse(Regex.Match(user.Get("Default.aspx?act=" + list).Html, print + "\\?id=(\\d+)").Groups[1].Value);
+        }
+
         /// <summary>The ID of the link to ?act=ACT&amp;id=N whose text is the given one.</summary>
         public static int LinkId(Page page, string act, string text)
         {
