@@ -11,9 +11,11 @@ PORT=${PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-9000}
 mkdir -p "$RUN"
 
+# Only what this script started is stopped, by its pid files; MariaDB only by "stop".
 stop_started() {
-    for name in nginx fastcgi mariadb; do
+    for name in "$@"; do
         if [ -f "$RUN/$name.pid" ]; then
+            if [ "$name" = mariadb ]; then mysqladmin shutdown 2>/dev/null || true; fi
             kill "$(cat "$RUN/$name.pid")" 2>/dev/null || true
             rm -f "$RUN/$name.pid"
         fi
@@ -21,17 +23,10 @@ stop_started() {
 }
 
 if [ "${1:-}" = "stop" ]; then
-    stop_started
+    stop_started nginx fastcgi mariadb
     exit 0
 fi
-
-# Only what this script started before is stopped; MariaDB keeps running if it did not start it.
-for name in nginx fastcgi; do
-    if [ -f "$RUN/$name.pid" ]; then
-        kill "$(cat "$RUN/$name.pid")" 2>/dev/null || true
-        rm -f "$RUN/$name.pid"
-    fi
-done
+stop_started nginx fastcgi
 
 dotnet build src/PRIVOVIO.Web.csproj -nologo -v quiet
 
