@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;
 using PRIVOVIO.Core;
@@ -19,47 +18,7 @@ namespace PRIVOVIO.Web.UC
                 UserInfo user = new UserInfoData(orm).CheckUserInfo(ck.Username, SiteFun.Encryption(ck.Password));
                 btnDel.Visible = orm.GetModel<UserGroup>(user.UserGroupID).DelZhiDui;
 
-                //本单位与下属单位的记录，按查询条件筛选
-                int jgid = SiteFun.QueryInt("jgid");
-                string name = SiteFun.Query("name") ?? string.Empty;
-                string time = SiteFun.Query("time") ?? string.Empty;
-                bool butian = SiteFun.ToBool(SiteFun.Query("butian"));
-                string where = "[jgid] IN (" + user.JigouID + GetJigouIdList(orm, user.JigouID, 0) + ")";
-                List<object> args = new List<object>();
-                if (jgid > 0)
-                {
-                    where += " AND [jgid] = @" + args.Count;
-                    args.Add(jgid);
-                }
-                if (name.Length > 0)
-                {
-                    where += " AND [yhid] IN (SELECT [ID] FROM [UserInfo] WHERE [Name] = @" + args.Count + ")";
-                    args.Add(name);
-                }
-                if (time.Length > 0)
-                {
-                    DateTime day = SiteFun.ToDate(time);
-                    where += " AND [year] = @" + args.Count + " AND [djz] = @" + (args.Count + 1);
-                    args.Add(day.Year);
-                    args.Add(day.WeekOfYear());
-                }
-                if (butian)
-                {
-                    where += " AND [isbutian] = 1";
-                }
-                if (dlJigou.Items.FindByValue(jgid.ToString()) != null)
-                {
-                    dlJigou.SelectedValue = jgid.ToString();
-                }
-                txtName.Text = name;
-                txtTime.Text = time;
-                cbButian.Checked = butian;
-
-                int page = Math.Max(SiteFun.QueryInt("page"), 1);
-                DbModelList<DetachmentWeeklyDiary> list = orm.SelectModel<DetachmentWeeklyDiary>(page, 20, where, "id", "DESC", args.ToArray());
-                zdysList.DataSource = list;
-                zdysList.DataBind();
-                lblPager.Text = new SitePager().Make(list.Number, page, 20, "?act=zhidlist&amp;jgid=" + jgid + "&amp;name=" + SiteFun.UrlEncode(name) + "&amp;time=" + SiteFun.UrlEncode(time) + "&amp;butian=" + butian + "&amp;page={0}");
+                DiaryList.Bind<DetachmentWeeklyDiary>(orm, user.JigouID + GetJigouIdList(orm, user.JigouID, 0), "zhidlist", true, dlJigou, txtName, txtTime, cbButian, zdysList, lblPager);
             }
         }
 
