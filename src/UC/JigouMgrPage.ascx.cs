@@ -129,6 +129,7 @@ namespace PRIVOVIO.Web.UC
         protected void btnDel_Click(object sender, EventArgs e)
         {
             SiteFun.HiddenMsg(this.panMsg);
+            if (_jigou.ID > 0)
             using (DbORM orm = new DbORM())
             {
                 DeleteJigous(orm,_jigou.ID);

@@ -79,6 +79,7 @@ namespace PRIVOVIO.Web.Tests
 
             var tree = admin.Get("Default.aspx?act=jigoumgr").Html;
             Assert.Matches(Regex.Escape(top) + "[\\s\\S]*\u3000\u3000" + Regex.Escape(below), tree);
+            Assert.Contains(below, admin.Post(admin.Get("Default.aspx?act=jigoumgr"), "btnDel").Html);
             int id = Setup.LinkId(admin.Get("Default.aspx?act=jigoumgr"), "jigoumgr", top);
 
             var edit = admin.Get("Default.aspx?act=jigoumgr&id=" + id);
