@@ -42,7 +42,7 @@ namespace PRIVOVIO.Web
                     sbhtml.AppendLine("<td class=\"tabletitlebg\"><b>超(误)假时(天)数</b></td>");
                     sbhtml.AppendLine("<td class=\"tabletitlebg\" style=\"border-right:0;\"><b>操作</b></td>");
                     sbhtml.AppendLine("</tr>");
-                    if (SiteFun.IsPost)
+                    if (SiteFun.IsPost && showbtn && db.GetModel<UserGroup>(user.UserGroupID).PostZhiDui && db.GetModel<DetachmentWeeklyDiary>(id).jgid == user.JigouID)
                     {
                         int zid = SiteFun.PostInt("id");
                         int cjss = SiteFun.PostInt("cjss");
@@ -55,12 +55,12 @@ namespace PRIVOVIO.Web
                         string zw = SiteFun.Post("zw");
                         if (string.IsNullOrEmpty(xm) && string.IsNullOrEmpty(zw) && string.IsNullOrEmpty(sy))
                         {
-                            db.DeleteModel<LeaveTripRecord>(zid);
+                            db.DeleteModelOfWhere<LeaveTripRecord>("[id] = @0 AND [zhidysrjid] = @1", zid, id);
                             OpLogData.Insert("删除一个请假外出探亲休假人员信息", user.ID);
                         }
                         else
                         {
-                            var model = db.GetModel<LeaveTripRecord>(zid);
+                            var model = db.GetModel<LeaveTripRecord>("[id] = @0 AND [zhidysrjid] = @1", zid, id);
                             model.zhidysrjid = id;
                             model.cjss = cjss;
                             model.gdsj = gdsj;

@@ -37,7 +37,7 @@ namespace PRIVOVIO.Web
                     sb.AppendLine("<td class=\"tabletitlebg\"><b>检查情况</b></td>");
                     sb.AppendLine("<td class=\"tabletitlebg\" style=\"border-right:0;\" width=\"120\"><b>操作</b></td>");
                     sb.AppendLine("</tr>");
-                    if (SiteFun.IsPost)
+                    if (SiteFun.IsPost && showbtn && db.GetModel<UserGroup>(UserDb.UserGroupID).PostZhongDui && db.GetModel<CompanyDiary>(ysrjid).jgid == UserDb.JigouID)
                     {
                         int id = SiteFun.PostInt("id");
                         string jcr = SiteFun.Post("jcr");
@@ -45,12 +45,12 @@ namespace PRIVOVIO.Web
                         string qk = SiteFun.Post("qk");
                         if (string.IsNullOrEmpty(jcr) && string.IsNullOrEmpty(qk))
                         {
-                            db.DeleteModel<SquadronInspection>(id);
+                            db.DeleteModelOfWhere<SquadronInspection>("[id] = @0 AND [zdysrjid] = @1", id, ysrjid);
                             OpLogData.Insert("删除了一个中队查铺查哨信息", UserDb.ID);
                         }
                         else
                         {
-                            SquadronInspection cpcs = db.GetModel<SquadronInspection>(id);
+                            SquadronInspection cpcs = db.GetModel<SquadronInspection>("[id] = @0 AND [zdysrjid] = @1", id, ysrjid);
                             cpcs.zdysrjid = ysrjid;
                             cpcs.jcr = jcr;
                             cpcs.sj = sj;

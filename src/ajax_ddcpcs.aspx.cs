@@ -36,7 +36,7 @@ namespace PRIVOVIO.Web
                     sb.AppendLine("<td class=\"tabletitlebg\"><b>检查情况</b></td>");
                     sb.AppendLine("<td class=\"tabletitlebg\" style=\"border-right:0;\" width=\"120\"><b>操作</b></td>");
                     sb.AppendLine("</tr>");
-                    if (SiteFun.IsPost)
+                    if (SiteFun.IsPost && showbtn && db.GetModel<UserGroup>(UserDb.UserGroupID).PostDaDui && db.GetModel<DutyRecord>(ysrjid).jgid == UserDb.JigouID)
                     {
                         int id = SiteFun.PostInt("id");
                         string jcr = SiteFun.Post("jcr");
@@ -44,12 +44,12 @@ namespace PRIVOVIO.Web
                         string qk = SiteFun.Post("qk");
                         if (string.IsNullOrEmpty(jcr) && string.IsNullOrEmpty(qk))
                         {
-                            db.DeleteModel<BattalionInspection>(id);
+                            db.DeleteModelOfWhere<BattalionInspection>("[id] = @0 AND [ddysrjid] = @1", id, ysrjid);
                             OpLogData.Insert("删除了一个大队查铺查哨信息", UserDb.ID);
                         }
                         else
                         {
-                            BattalionInspection cpcs = db.GetModel<BattalionInspection>(id);
+                            BattalionInspection cpcs = db.GetModel<BattalionInspection>("[id] = @0 AND [ddysrjid] = @1", id, ysrjid);
                             cpcs.ddysrjid = ysrjid;
                             cpcs.jcr = jcr;
                             cpcs.sj = sj;

@@ -31,7 +31,7 @@ namespace PRIVOVIO.Web
                     str.AppendLine("<td class=\"tabletitlebg\"><b>超(误)假时(天)数</b></td>");
                     str.AppendLine("<td class=\"tabletitlebg\" style=\"border-right:0;\"><b>操作</b></td>");
                     str.AppendLine("</tr>");
-                    if (SiteFun.IsPost)
+                    if (SiteFun.IsPost && show && orm.GetModel<Data.Model.UserGroup>(ui.UserGroupID).PostDaDui && orm.GetModel<Data.Model.DutyRecord>(ysrjid).jgid == ui.JigouID)
                     {
                         int id = SiteFun.PostInt("id");
                         int cjss = SiteFun.PostInt("cjss");
@@ -44,12 +44,12 @@ namespace PRIVOVIO.Web
                         string zw = SiteFun.Post("zw");
                         if (string.IsNullOrEmpty(xm) && string.IsNullOrEmpty(zw) && string.IsNullOrEmpty(sy))
                         {
-                            orm.DeleteModel<Data.Model.ExtraRecordItem>(id);
+                            orm.DeleteModelOfWhere<Data.Model.ExtraRecordItem>("[id] = @0 AND [ddysrjid] = @1", id, ysrjid);
                             Data.OpLogData.Insert("删除了一个大队请假外出信息", ui.ID);
                         }
                         else
                         {
-                            var model = orm.GetModel<Data.Model.ExtraRecordItem>(id);
+                            var model = orm.GetModel<Data.Model.ExtraRecordItem>("[id] = @0 AND [ddysrjid] = @1", id, ysrjid);
                             model.ddysrjid = ysrjid;
                             model.cjss = cjss;
                             model.gdsj = gdsj;

@@ -37,7 +37,7 @@ namespace PRIVOVIO.Web
                     sb.AppendLine("<td class=\"tabletitlebg\"><b>超(误)假时(天)数</b></td>");
                     sb.AppendLine("<td class=\"tabletitlebg\" style=\"border-right:0;\"><b>操作</b></td>");
                     sb.AppendLine("</tr>");
-                    if (SiteFun.IsPost)
+                    if (SiteFun.IsPost && showbtn && orm.GetModel<UserGroup>(userModel.UserGroupID).PostZhongDui && orm.GetModel<CompanyDiary>(ysrjid).jgid == userModel.JigouID)
                     {
                         int delID = SiteFun.PostInt("id");
                         int cjss = SiteFun.PostInt("cjss");
@@ -50,12 +50,12 @@ namespace PRIVOVIO.Web
                         string zw = SiteFun.Post("zw");
                         if (string.IsNullOrEmpty(xm) && string.IsNullOrEmpty(zw) && string.IsNullOrEmpty(sy))
                         {
-                            orm.DeleteModel<SquadronVisitRecord>(delID);
+                            orm.DeleteModelOfWhere<SquadronVisitRecord>("[id] = @0 AND [zdysrjid] = @1", delID, ysrjid);
                             OpLogData.Insert("删除了一个中队请假外出信息", userModel.ID);
                         }
                         else
                         {
-                            SquadronVisitRecord model = orm.GetModel<SquadronVisitRecord>(delID);
+                            SquadronVisitRecord model = orm.GetModel<SquadronVisitRecord>("[id] = @0 AND [zdysrjid] = @1", delID, ysrjid);
                             model.zdysrjid = ysrjid;
                             model.cjss = cjss;
                             model.gdsj = gdsj;

@@ -37,7 +37,7 @@ namespace PRIVOVIO.Web
                     sb.AppendLine("<td class=\"tabletitlebg\" style=\"border-right:0;\" width=\"120\"><b>操作</b></td>");
                     sb.AppendLine("</tr>");
 
-                    if(SiteFun.IsPost)
+                    if(SiteFun.IsPost && showbtn && dbOrm.GetModel<UserGroup>(user.UserGroupID).PostZhongDui && dbOrm.GetModel<CompanyDiary>(ysrjid).jgid == user.JigouID)
                     {
                         int id = SiteFun.PostInt("id");
                         string gbxm = SiteFun.Post("gbxm");
@@ -48,12 +48,12 @@ namespace PRIVOVIO.Web
 
                         if (string.IsNullOrEmpty(gbxm) && string.IsNullOrEmpty(gx) && string.IsNullOrEmpty(qsxm))
                         {
-                            dbOrm.DeleteModel<SquadronTempRelative>(id);
+                            dbOrm.DeleteModelOfWhere<SquadronTempRelative>("[id] = @0 AND [zdysrjid] = @1", id, ysrjid);
                             OpLogData.Insert("删除了一个中队临时来队亲戚信息", user.ID);
                         }
                         else
                         {
-                            SquadronTempRelative m = dbOrm.GetModel<SquadronTempRelative>(id);
+                            SquadronTempRelative m = dbOrm.GetModel<SquadronTempRelative>("[id] = @0 AND [zdysrjid] = @1", id, ysrjid);
                             m.zdysrjid = ysrjid;
                             m.gbxm = gbxm;
                             m.gx = gx;
