@@ -68,7 +68,7 @@ namespace PRIVOVIO.Web.UC
                 Organization jg = orm.GetModel<Organization>(usr.JigouID);
                 LabJGmessage.Text = jg.Name;
 
-                if (!usgp.PostDaDui) _showsave = false;
+                if (!usgp.PostDaDui || (SiteFun.QueryInt("jgid") > 0 && SiteFun.QueryInt("jgid") != usr.JigouID)) _showsave = false;
 
                 DateTime nowDate = DateTime.Now;
                 if (dt.Date < nowDate.Date)

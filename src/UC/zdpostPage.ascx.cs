@@ -82,7 +82,7 @@ namespace PRIVOVIO.Web.UC
                 UserGroup ugp = orm.GetModel<UserGroup>(me.UserGroupID);
                 Organization ji = orm.GetModel<Organization>(me.JigouID);
                 LabJGmessage.Text = ji.Name;
-                if (!ugp.PostZhongDui) //不是大队用户
+                if (!ugp.PostZhongDui || (SiteFun.QueryInt("jgid") > 0 && SiteFun.QueryInt("jgid") != me.JigouID)) //不可填写中队日记，或不是本单位的日记
                     showsave = false;
                 DateTime dtNow = DateTime.Now;
                 if (qDate.Date < dtNow.Date)//查看今天之前

@@ -105,7 +105,7 @@ namespace PRIVOVIO.Web.UC
                 }
 
                 Boolean showsave = true;
-                if (!ugroup.PostZhiDui)
+                if (!ugroup.PostZhiDui || jgid != jigou.ID)
                 {
                     showsave = false;
                 }

@@ -40,6 +40,11 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("张三", print);
             Assert.Contains("李父", print);
             Assert.Single(Regex.Matches(print, "无记录"));
+
+            int jgid = Setup.LinkId(Setup.Admin().Get("Default.aspx?act=jigoumgr"), "jigoumgr", unit);
+            var other = Setup.User("中队", out _, "cbPostZhongDui").Get("Default.aspx?act=zdpost&jgid=" + jgid).Html;
+            Assert.Contains("value=\"雨\"", other);
+            Assert.DoesNotContain("btnSave", other);
         }
 
         [Fact]
@@ -83,6 +88,11 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("阴", print);
             Assert.Contains("钱七", print);
             Assert.Single(Regex.Matches(print, "无记录"));
+
+            int jgid = Setup.LinkId(Setup.Admin().Get("Default.aspx?act=jigoumgr"), "jigoumgr", unit);
+            var other = Setup.User("大队", out _, "cbPostDaDui").Get("Default.aspx?act=ddpost&jgid=" + jgid).Html;
+            Assert.Contains("value=\"阴\"", other);
+            Assert.DoesNotContain("BtnSave", other);
         }
     }
 }

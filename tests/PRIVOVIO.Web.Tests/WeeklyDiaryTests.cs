@@ -33,6 +33,11 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("李十一", print);
             Assert.Contains("周六讲评", print);
             Assert.Contains("无记录", print);
+
+            int jgid = Setup.LinkId(Setup.Admin().Get("Default.aspx?act=jigoumgr"), "jigoumgr", unit);
+            var other = Setup.User("支队", out _, "cbPostZhiDui", Today).Get("Default.aspx?act=zidpost&jgid=" + jgid).Html;
+            Assert.Contains("value=\"李十一\"", other);
+            Assert.DoesNotContain("BtnZhiDSave", other);
         }
 
         [Fact]
