@@ -255,9 +255,9 @@ namespace PRIVOVIO.Web.UC
             string cpcs_jcqkp = SiteFun.Post("cpcs_jcqk");
             if (!String.IsNullOrEmpty(cpcs_jcrp))
             {
-                string[] cpcs_jcr = cpcs_jcrp.Split(',');
-                string[] cpcs_sj = cpcs_sjp.Split(',');
-                string[] cpcs_jcqk = cpcs_jcqkp.Split(',');
+                string[] cpcs_jcr = Request.Form.GetValues("cpcs_jcr");
+                string[] cpcs_sj = Request.Form.GetValues("cpcs_sj");
+                string[] cpcs_jcqk = Request.Form.GetValues("cpcs_jcqk");
                 for (int i = 0; i < cpcs_jcr.Length; i++)
                 {
                     if (!String.IsNullOrEmpty(cpcs_jcr[i].Trim()) && !String.IsNullOrEmpty(cpcs_jcqk[i].Trim()))
@@ -295,16 +295,16 @@ namespace PRIVOVIO.Web.UC
 
             if (!String.IsNullOrEmpty(qjwc_xm))
             {
-                string[] qjwcm_xm = qjwc_xm.Split(',');
-                string[] qjwcm_zw = qjwc_zw.Split(',');
-                string[] qjwcm_sy = qjwc_sy.Split(',');
-                string[] qjwcm_sjts = qjwc_sjts.Split(',');
-                string[] qjwcm_sjtsunit = qjwc_sjtsunit.Split(',');
-                string[] qjwcm_pzr = qjwc_pzr.Split(',');
-                string[] qjwcm_ldsj = qjwc_ldsj.Split(',');
-                string[] qjwcm_gdsj = qjwc_gdsj.Split(',');
-                string[] qjwcm_cjss = qjwc_cjss.Split(',');
-                string[] qjwcm_cjssunit = qjwc_cjssunit.Split(',');
+                string[] qjwcm_xm = Request.Form.GetValues("qjwc_xm");
+                string[] qjwcm_zw = Request.Form.GetValues("qjwc_zw");
+                string[] qjwcm_sy = Request.Form.GetValues("qjwc_sy");
+                string[] qjwcm_sjts = Request.Form.GetValues("qjwc_sjts");
+                string[] qjwcm_sjtsunit = Request.Form.GetValues("qjwc_sjtsunit");
+                string[] qjwcm_pzr = Request.Form.GetValues("qjwc_pzr");
+                string[] qjwcm_ldsj = Request.Form.GetValues("qjwc_ldsj");
+                string[] qjwcm_gdsj = Request.Form.GetValues("qjwc_gdsj");
+                string[] qjwcm_cjss = Request.Form.GetValues("qjwc_cjss");
+                string[] qjwcm_cjssunit = Request.Form.GetValues("qjwc_cjssunit");
 
                 for (int i = 0; i < qjwcm_xm.Length; i++)
                 {

@@ -323,9 +323,9 @@ namespace PRIVOVIO.Web.UC
             string jcqk = SiteFun.Post("cpcs_jcqk");
             if (!string.IsNullOrEmpty(jcr))
             {
-                string[] p1 = jcr.Split(',');
-                string[] p2 = jcsj.Split(',');
-                string[] p3 = jcqk.Split(',');
+                string[] p1 = Request.Form.GetValues("cpcs_jcr");
+                string[] p2 = Request.Form.GetValues("cpcs_sj");
+                string[] p3 = Request.Form.GetValues("cpcs_jcqk");
                 for (int i = 0; i < p1.Length; i++)
                 {
                     if (!string.IsNullOrEmpty(p1[i].Trim()) && !string.IsNullOrEmpty(p3[i].Trim()))
@@ -352,11 +352,11 @@ namespace PRIVOVIO.Web.UC
             string lidsj = SiteFun.Post("zdlsldqs_lidsj");
             if (!string.IsNullOrEmpty(gbxm))
             {
-                string[] p1 = gbxm.Split(',');
-                string[] p2 = gx.Split(',');
-                string[] p3 = qsxm.Split(',');
-                string[] p4 = laidsj.Split(',');
-                string[] p5 = lidsj.Split(',');
+                string[] p1 = Request.Form.GetValues("zdlsldqs_gbxm");
+                string[] p2 = Request.Form.GetValues("zdlsldqs_gx");
+                string[] p3 = Request.Form.GetValues("zdlsldqs_qsxm");
+                string[] p4 = Request.Form.GetValues("zdlsldqs_laidsj");
+                string[] p5 = Request.Form.GetValues("zdlsldqs_lidsj");
                 for (int i = 0; i < p1.Length; i++)
                 {
                     if (!string.IsNullOrEmpty(p1[i].Trim()) && !string.IsNullOrEmpty(p2[i].Trim()) && !string.IsNullOrEmpty(p3[i].Trim()))
@@ -389,16 +389,16 @@ namespace PRIVOVIO.Web.UC
             string cjssunit = SiteFun.Post("qjwc_cjssunit");
             if (!string.IsNullOrEmpty(xm))
             {
-                string[] p1 = xm.Split(',');
-                string[] p2 = zw.Split(',');
-                string[] p3 = sy.Split(',');
-                string[] p4 = sjts.Split(',');
-                string[] p5 = sjtsunit.Split(',');
-                string[] p6 = pzr.Split(',');
-                string[] p7 = ldsj.Split(',');
-                string[] p8 = gdsj.Split(',');
-                string[] p9 = cjss.Split(',');
-                string[] p10 = cjssunit.Split(',');
+                string[] p1 = Request.Form.GetValues("qjwc_xm");
+                string[] p2 = Request.Form.GetValues("qjwc_zw");
+                string[] p3 = Request.Form.GetValues("qjwc_sy");
+                string[] p4 = Request.Form.GetValues("qjwc_sjts");
+                string[] p5 = Request.Form.GetValues("qjwc_sjtsunit");
+                string[] p6 = Request.Form.GetValues("qjwc_pzr");
+                string[] p7 = Request.Form.GetValues("qjwc_ldsj");
+                string[] p8 = Request.Form.GetValues("qjwc_gdsj");
+                string[] p9 = Request.Form.GetValues("qjwc_cjss");
+                string[] p10 = Request.Form.GetValues("qjwc_cjssunit");
                 for (int i = 0; i < p1.Length; i++)
                 {
                     if (!string.IsNullOrEmpty(p1[i].Trim()) && !string.IsNullOrEmpty(p2[i].Trim()) && !string.IsNullOrEmpty(p3[i].Trim()) && !string.IsNullOrEmpty(p6[i].Trim()))

@@ -306,16 +306,16 @@ namespace PRIVOVIO.Web.UC
             string qjwc_cjssunit = SiteFun.Post("qjwc_cjssunit");
             if (!string.IsNullOrEmpty(qjwc_xm))
             {
-                string[] qjwcXMS = qjwc_xm.Split(',');
-                string[] qjwcZWS = qjwc_zw.Split(',');
-                string[] qjwcSYS = qjwc_sy.Split(',');
-                string[] qjwcSJTSS = qjwc_sjts.Split(',');
-                string[] qjwcSJTSUNITS = qjwc_sjtsunit.Split(',');
-                string[] qjwcPZRS = qjwc_pzr.Split(',');
-                string[] qjwcLDSJS = qjwc_ldsj.Split(',');
-                string[] qjwcGDSJS = qjwc_gdsj.Split(',');
-                string[] qjwcCJSSS = qjwc_cjss.Split(',');
-                string[] qjwcCJSSUNITS = qjwc_cjssunit.Split(',');
+                string[] qjwcXMS = Request.Form.GetValues("qjwc_xm");
+                string[] qjwcZWS = Request.Form.GetValues("qjwc_zw");
+                string[] qjwcSYS = Request.Form.GetValues("qjwc_sy");
+                string[] qjwcSJTSS = Request.Form.GetValues("qjwc_sjts");
+                string[] qjwcSJTSUNITS = Request.Form.GetValues("qjwc_sjtsunit");
+                string[] qjwcPZRS = Request.Form.GetValues("qjwc_pzr");
+                string[] qjwcLDSJS = Request.Form.GetValues("qjwc_ldsj");
+                string[] qjwcGDSJS = Request.Form.GetValues("qjwc_gdsj");
+                string[] qjwcCJSSS = Request.Form.GetValues("qjwc_cjss");
+                string[] qjwcCJSSUNITS = Request.Form.GetValues("qjwc_cjssunit");
                 for (int i = 0; i < qjwcXMS.Length; i++)
                 {
                     if (!string.IsNullOrEmpty(qjwcXMS[i].Trim()) && !string.IsNullOrEmpty(qjwcZWS[i].Trim()) && !string.IsNullOrEmpty(qjwcSYS[i].Trim()) && !string.IsNullOrEmpty(qjwcPZRS[i].Trim()))

@@ -18,16 +18,18 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("value=\"" + Yesterday + "\"", form.Html);
 
             var saved = user.Post(form, "btnSave", ("tq", "晴"), ("zcydrs", "10"), ("zcsdrs", "9"), ("bzrsgb", "2"), ("bzrszs", "3"),
-                ("cpcs_jcr", "张三"), ("cpcs_sj", Yesterday + " 22:00:00"), ("cpcs_jcqk", "正常"),
-                ("zdlsldqs_gbxm", "李四"), ("zdlsldqs_gx", "父子"), ("zdlsldqs_qsxm", "李父"),
-                ("qjwc_xm", "王五"), ("qjwc_zw", "班长"), ("qjwc_sy", "探亲"), ("qjwc_pzr", "赵六"));
+                ("cpcs_jcr", "张三"), ("cpcs_sj", Yesterday + " 22:00:00"), ("cpcs_jcqk", "正常,无异常"),
+                ("zdlsldqs_gbxm", "李四"), ("zdlsldqs_gx", "父子"), ("zdlsldqs_qsxm", "李父,李母"),
+                ("qjwc_xm", "王五"), ("qjwc_zw", "班长"), ("qjwc_sy", "探亲,休假"), ("qjwc_pzr", "赵六"));
             Assert.Contains("value=\"修改\"", saved.Html);
             Assert.Contains("value=\"晴\"", saved.Html);
             Assert.Contains(">90%<", saved.Html);
             Assert.Contains(">5<", saved.Html);
             Assert.Contains("value=\"张三\"", saved.Html);
-            Assert.Contains("value=\"李父\"", saved.Html);
+            Assert.Contains("value=\"李父,李母\"", saved.Html);
             Assert.Contains("value=\"王五\"", saved.Html);
+            Assert.Contains(">正常,无异常</textarea>", saved.Html);
+            Assert.Contains("value=\"探亲,休假\"", saved.Html);
 
             saved = user.Post(saved, "btnSave", ("tq", "雨"), ("qjwc_xm", ""));
             Assert.Contains("value=\"雨\"", saved.Html);
@@ -74,11 +76,12 @@ namespace PRIVOVIO.Web.Tests
             string unit;
             var user = Setup.User("大队", out unit, "cbPostDaDui", "cbListDaDui");
             var saved = user.Post(user.Get("Default.aspx?act=ddpost"), "BtnSave", ("tq", "阴"), ("syrs", "7"), ("sywzgy", "2"),
-                ("cpcs_jcr", "钱七"), ("cpcs_sj", Yesterday + " 23:00:00"), ("cpcs_jcqk", "良好"));
+                ("cpcs_jcr", "钱七"), ("cpcs_sj", Yesterday + " 23:00:00"), ("cpcs_jcqk", "良好,无异常"));
             Assert.Contains("value=\"修改\"", saved.Html);
             Assert.Contains("value=\"阴\"", saved.Html);
             Assert.Contains(">9<", saved.Html);
             Assert.Contains("value=\"钱七\"", saved.Html);
+            Assert.Contains(">良好,无异常</textarea>", saved.Html);
 
             var past = user.Get("Default.aspx?act=ddpost&rq=" + Yesterday).Html;
             Assert.Contains("现在不可以操作大队日记，请在规定时间内操作", past);
@@ -93,6 +96,9 @@ namespace PRIVOVIO.Web.Tests
             var other = Setup.User("大队", out _, "cbPostDaDui").Get("Default.aspx?act=ddpost&jgid=" + jgid).Html;
             Assert.Contains("value=\"阴\"", other);
             Assert.DoesNotContain("BtnSave", other);
+
+            saved = user.Post(saved, "BtnSave", ("qjwc_xm", "孙八"), ("qjwc_zw", "排长"), ("qjwc_sy", "探亲,休假"), ("qjwc_pzr", "周九"));
+            Assert.Contains("value=\"探亲,休假\"", saved.Html);
         }
     }
 }

@@ -17,13 +17,14 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("value=\"" + DateTime.Today.Year + "\"", form.Html);
 
             var saved = user.Post(form, "BtnZhiDSave", ("zdzbgb", "孙八"), ("x2zbgb", "周二值班"), ("x6jbjk", "周六讲评"), ("gbsyrs", "4"), ("wzgysyrs", "1"),
-                ("qjwc_xm", "吴九"), ("qjwc_zw", "参谋"), ("qjwc_sy", "休假"), ("qjwc_pzr", "郑十"));
+                ("qjwc_xm", "吴九"), ("qjwc_zw", "参谋"), ("qjwc_sy", "休假,探亲"), ("qjwc_pzr", "郑十"));
             Assert.Contains("value=\"修改\"", saved.Html);
             Assert.Contains("value=\"孙八\"", saved.Html);
             Assert.Contains("value=\"周二值班\"", saved.Html);
             Assert.Contains("周六讲评</textarea>", saved.Html);
             Assert.Contains(">5<", saved.Html);
             Assert.Contains("value=\"吴九\"", saved.Html);
+            Assert.Contains("value=\"休假,探亲\"", saved.Html);
 
             saved = user.Post(saved, "BtnZhiDSave", ("zdzbgb", "李十一"), ("qjwc_xm", ""));
             Assert.Contains("value=\"李十一\"", saved.Html);
