@@ -78,8 +78,8 @@ namespace PRIVOVIO.Web
                     {
                         sb.AppendLine("<tr>");
                         sb.AppendLine("<td width=\"150\"><input type=\"hidden\" id=\"zdlsldqs_id"+m.id+"\" value=\""+m.id+"\"/><input style=\"width:140px;\" id=\"zdlsldqs_gbxm" + m.id + "\" type=\"text\" value=\"" + SiteFun.HtmlEncode(m.gbxm) + "\" /></td>");
-                        sb.AppendLine("<td width=\"150\"><input style=\"width:140px;\" id=\"zdlsldqs_gx" + m.id + "\" type=\"text\" value=\"" + SiteFun.HtmlEncode(m.gx) + "\" /></td>");
-                        sb.AppendLine("<td><input style=\"width:120px;\" id=\"zdlsldqs_qsxm" + m.id + "\" type=\"text\" value=\"" + SiteFun.HtmlEncode(m.qsxm) + "\" /></td>");
+                        sb.AppendLine("<td width=\"150\"><input style=\"width:140px;\" id=\"zdlsldqs_qsxm" + m.id + "\" type=\"text\" value=\"" + SiteFun.HtmlEncode(m.qsxm) + "\" /></td>");
+                        sb.AppendLine("<td><input style=\"width:120px;\" id=\"zdlsldqs_gx" + m.id + "\" type=\"text\" value=\"" + SiteFun.HtmlEncode(m.gx) + "\" /></td>");
                         sb.AppendLine("<td width=\"150\"><input style=\"width:140px;\" onfocus=\"WdatePicker({dateFmt:'yyyy-MM-dd HH:mm:ss',maxDate:'%y-%M-%d'})\" id=\"zdlsldqs_laidsj" + m.id + "\" type=\"text\" value=\"" + m.laidsj.ToString("yyyy-MM-dd HH:mm:ss") + "\" /></td>");
                         sb.AppendLine("<td width=\"150\"><input style=\"width:140px;\" onfocus=\"WdatePicker({dateFmt:'yyyy-MM-dd HH:mm:ss'})\" id=\"zdlsldqs_lidsj" + m.id + "\" type=\"text\" value=\"" + m.lidsj.ToString("yyyy-MM-dd HH:mm:ss") + "\" /></td>");
                         if (showbtn)
@@ -95,8 +95,8 @@ namespace PRIVOVIO.Web
 
                     sb.AppendLine("<tr>");
                     sb.AppendLine("<td style=\"border-bottom:0;\" width=\"150\"><input style=\"width:140px;\" id=\"newzdlsldqs_gbxm\" type=\"text\" value=\"\" /></td>");
-                    sb.AppendLine("<td style=\"border-bottom:0;\" width=\"150\"><input style=\"width:140px;\" id=\"newzdlsldqs_gx\" type=\"text\" value=\"\" /></td>");
-                    sb.AppendLine("<td style=\"border-bottom:0;\"><input style=\"width:120px;\" id=\"newzdlsldqs_qsxm\" type=\"text\" value=\"\" /></td>");
+                    sb.AppendLine("<td style=\"border-bottom:0;\" width=\"150\"><input style=\"width:140px;\" id=\"newzdlsldqs_qsxm\" type=\"text\" value=\"\" /></td>");
+                    sb.AppendLine("<td style=\"border-bottom:0;\"><input style=\"width:120px;\" id=\"newzdlsldqs_gx\" type=\"text\" value=\"\" /></td>");
                     sb.AppendLine("<td style=\"border-bottom:0;\" width=\"150\"><input style=\"width:140px;\" onfocus=\"WdatePicker({dateFmt:'yyyy-MM-dd HH:mm:ss',maxDate:'%y-%M-%d'})\" id=\"newzdlsldqs_laidsj\" type=\"text\" value=\"\" /></td>");
                     sb.AppendLine("<td style=\"border-bottom:0;\" width=\"150\"><input style=\"width:140px;\" onfocus=\"WdatePicker({dateFmt:'yyyy-MM-dd HH:mm:ss'})\" id=\"newzdlsldqs_lidsj\" type=\"text\" value=\"\" /></td>");
                     if (showbtn)

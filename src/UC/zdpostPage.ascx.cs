@@ -241,8 +241,8 @@ namespace PRIVOVIO.Web.UC
                     {
                         htm1 += "<tr>";
                         htm1 += "<td width=\"150\"><input style=\"width:140px;\" name=\"zdlsldqs_gbxm\" type=\"text\" value=\"" + SiteFun.HtmlEncode(lsl.gbxm) + "\" /></td>";
-                        htm1 += "<td width=\"150\"><input style=\"width:140px;\" name=\"zdlsldqs_gx\" type=\"text\" value=\"" + SiteFun.HtmlEncode(lsl.gx) + "\" /></td>";
-                        htm1 += "<td><input style=\"width:120px;\" name=\"zdlsldqs_qsxm\" type=\"text\" value=\"" + SiteFun.HtmlEncode(lsl.qsxm) + "\" /></td>";
+                        htm1 += "<td width=\"150\"><input style=\"width:140px;\" name=\"zdlsldqs_qsxm\" type=\"text\" value=\"" + SiteFun.HtmlEncode(lsl.qsxm) + "\" /></td>";
+                        htm1 += "<td><input style=\"width:120px;\" name=\"zdlsldqs_gx\" type=\"text\" value=\"" + SiteFun.HtmlEncode(lsl.gx) + "\" /></td>";
                         htm1 += "<td width=\"150\"><input style=\"width:140px;\" onfocus=\"WdatePicker({dateFmt:'yyyy-MM-dd HH:mm:ss',maxDate:'%y-%M-%d'})\" name=\"zdlsldqs_laidsj\" type=\"text\" value=\"" + lsl.laidsj.ToString("yyyy-MM-dd HH:mm:ss") + "\" /></td>";
                         htm1 += "<td width=\"150\"><input style=\"width:140px;\" onfocus=\"WdatePicker({dateFmt:'yyyy-MM-dd HH:mm:ss'})\" name=\"zdlsldqs_lidsj\" type=\"text\" value=\"" + lsl.lidsj.ToString("yyyy-MM-dd HH:mm:ss") + "\" /></td>";
                         htm1 += "<td style=\"border-right:0;\" width=\"120\">" + (btnSave.Visible ? "<input type=\"button\" value=\"删除这行\" onclick=\"delrowlsldqs(this)\"/>" : "--") + "</td>";
@@ -253,8 +253,8 @@ namespace PRIVOVIO.Web.UC
                 {
                     htm1 += "<tr>";
                     htm1 += "<td width=\"150\"><input style=\"width:140px;\" name=\"zdlsldqs_gbxm\" type=\"text\" /></td>";
-                    htm1 += "<td width=\"150\"><input style=\"width:140px;\" name=\"zdlsldqs_gx\" type=\"text\" /></td>";
-                    htm1 += "<td><input style=\"width:120px;\" name=\"zdlsldqs_qsxm\" type=\"text\" /></td>";
+                    htm1 += "<td width=\"150\"><input style=\"width:140px;\" name=\"zdlsldqs_qsxm\" type=\"text\" /></td>";
+                    htm1 += "<td><input style=\"width:120px;\" name=\"zdlsldqs_gx\" type=\"text\" /></td>";
                     htm1 += "<td width=\"150\"><input style=\"width:140px;\" onfocus=\"WdatePicker({dateFmt:'yyyy-MM-dd HH:mm:ss',maxDate:'%y-%M-%d'})\" name=\"zdlsldqs_laidsj\" type=\"text\" /></td>";
                     htm1 += "<td width=\"150\"><input style=\"width:140px;\" onfocus=\"WdatePicker({dateFmt:'yyyy-MM-dd HH:mm:ss'})\" name=\"zdlsldqs_lidsj\" type=\"text\" /></td>";
                     htm1 += "<td style=\"border-right:0;\" width=\"120\">" + (btnSave.Visible ? "<input type=\"button\" value=\"删除这行\" onclick=\"delrowlsldqs(this)\"/>" : "--") + "</td>";

@@ -26,7 +26,7 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains(">90%<", saved.Html);
             Assert.Contains(">5<", saved.Html);
             Assert.Contains("value=\"张三\"", saved.Html);
-            Assert.Contains("value=\"李父,李母\"", saved.Html);
+            Assert.Matches("value=\"李父,李母\"[\\s\\S]*value=\"父子\"", saved.Html);
             Assert.Contains("value=\"王五\"", saved.Html);
             Assert.Contains(">正常,无异常</textarea>", saved.Html);
             Assert.Contains("value=\"探亲,休假\"", saved.Html);

@@ -6,13 +6,13 @@ using Xunit;
 
 namespace PRIVOVIO.Web.Tests
 {
-    /// <summary>The diaries' row pages: GET lists a diary's rows, POST adds, changes or (name fields empty) deletes one.</summary>
+    /// <summary>The diaries' row pages: GET lists a diary's rows (names: the fields in the order of their columns), POST adds, changes or (name fields empty) deletes one.</summary>
     public class RowPageTests
     {
         public static IEnumerable<object[]> RowPages()
         {
             yield return new object[] { "SquadronInspectionPage.aspx", new[] { "jcr", "qk" }, "sj", "删除了一个中队查铺查哨信息", "中队" };
-            yield return new object[] { "ajax_zhidlgry.aspx", new[] { "gbxm", "gx", "qsxm" }, "laidsj", "删除了一个中队临时来队亲戚信息", "中队" };
+            yield return new object[] { "ajax_zhidlgry.aspx", new[] { "gbxm", "qsxm", "gx" }, "laidsj", "删除了一个中队临时来队亲戚信息", "中队" };
             yield return new object[] { "ajax_zdqjwc.aspx", new[] { "xm", "zw", "sy" }, "ldsj", "删除了一个中队请假外出信息", "中队" };
             yield return new object[] { "ajax_ddcpcs.aspx", new[] { "jcr", "qk" }, "sj", "删除了一个大队查铺查哨信息", "大队" };
             yield return new object[] { "LeaveTripPage.aspx", new[] { "xm", "zw", "sy" }, "ldsj", "删除一个请假外出探亲休假人员信息", "支队" };
@@ -42,6 +42,7 @@ namespace PRIVOVIO.Web.Tests
             var added = owner.Send(new Uri(Browser.Base, url), fields).Html;
             Assert.Contains("value=\"甲" + names[0] + "\"", added);
             Assert.Contains("2026-01-02 03:04:05", added);
+            Assert.Matches(string.Join("[\\s\\S]*", names.Select(n => "甲" + n)), added);
             Assert.Contains("修改/删除", added);
 
             string id = Regex.Match(added, "type=\"hidden\" id=\"\\w+?(\\d+)\" value=\"(\\d+)\"").Groups[2].Value;
