@@ -21,6 +21,7 @@ namespace PRIVOVIO.Web
                     int ysrjid = SiteFun.QueryInt("ysrjid");
                     var str = new System.Text.StringBuilder();
                     str.AppendLine("<table class=\"nomargin\" border=\"0\" cellpadding=\"0\" cellspacing=\"0\">");
+                    str.AppendLine("<tr>");
                     str.AppendLine("<td class=\"tabletitlebg\"><b>姓名</b></td>");
                     str.AppendLine("<td class=\"tabletitlebg\"><b>职务</b></td>");
                     str.AppendLine("<td class=\"tabletitlebg\"><b>事由</b></td>");
