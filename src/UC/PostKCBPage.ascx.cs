@@ -28,8 +28,8 @@ namespace PRIVOVIO.Web.UC
                 if (year == 0) { year = DateTime.Now.Year; }
                 if (zhou == 0) { zhou = DateTime.Now.WeekOfYear(); }
                 bool enable = true;
-                if (zhou < DateTime.Now.WeekOfYear()) { enable = false; }
-                if (!group.PostKCB){ enable = false;}
+                if (year < DateTime.Now.Year || (year == DateTime.Now.Year && zhou < DateTime.Now.WeekOfYear())) { enable = false; }
+                if (!group.PostKCB || jgid != own.ID){ enable = false;}
                 if ((int)DateTime.Today.DayOfWeek != group.PostKCBDay){enable = false;}
                 BtnKCBSave.Visible = enable;
                 if(!enable){
