@@ -72,6 +72,8 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("√", month.Html);
             var quarter = user.Post(page, "btnSear", ("jigouSel", page.Option("jigouSel", unit)), ("txtDate", Yesterday.ToString("yyyy-MM")), ("modeSel", "1"));
             Assert.Contains("要事日记信息录入情况（季报表）", quarter.Html);
+            var start = new DateTime(Yesterday.Year, (Yesterday.Month - 1) / 3 * 3 + 1, 1);
+            Assert.Matches("已填：1</span><span[^>]*>未填：" + ((start.AddMonths(3) - start).Days - 1) + "<", quarter.Html);
 
             var detachment = Setup.User("支队", out unit, "cbPostZhiDui", "txtPoztZhiDuiDay=" + (int)DateTime.Today.DayOfWeek);
             var form = detachment.Get("Default.aspx?act=zidpost");
