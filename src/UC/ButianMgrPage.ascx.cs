@@ -162,7 +162,7 @@ namespace PRIVOVIO.Web.UC
 
             GetXJIDs(orm, user.JigouID);
 
-            DbModelList<Butian> _datas = orm.SelectModel<Butian>(1, int.MaxValue, "[jgid] IN (" + selectids + ") AND [IsVerify] = 0 AND DATALENGTH([NoVerify]) = 0" + querystr);
+            DbModelList<Butian> _datas = orm.SelectModel<Butian>(pager, shownum, "[jgid] IN (" + selectids + ") AND [IsVerify] = 0 AND DATALENGTH([NoVerify]) = 0" + querystr);
 
             this.butianList.DataSource = _datas;
             this.butianList.DataBind();

@@ -118,7 +118,7 @@ namespace PRIVOVIO.Web.UC
 
         protected void btnSear_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request.FilePath + string.Format("?act=zhidlist&jgid={0}&name={1}&time={2}&butian={3}", dlJigou.SelectedValue,txtName.Text,txtTime.Text,cbButian.Checked));
+            Response.Redirect(Request.FilePath + string.Format("?act=zhidlist&jgid={0}&name={1}&time={2}&butian={3}", dlJigou.SelectedValue,SiteFun.UrlEncode(txtName.Text),SiteFun.UrlEncode(txtTime.Text),cbButian.Checked));
         }
     }
 }

@@ -131,7 +131,7 @@ namespace PRIVOVIO.Web.UC
         protected void btnSear_Click(object sender, EventArgs e)
         {
             Response.Redirect(Request.FilePath + "?act=ddlist&jgid=" +
-                this.dlJigou.SelectedValue + "&name=" + this.txtName.Text + "&time=" + this.txtTime.Text + "&butian=" + this.cbButian.Checked);
+                this.dlJigou.SelectedValue + "&name=" + SiteFun.UrlEncode(this.txtName.Text) + "&time=" + SiteFun.UrlEncode(this.txtTime.Text) + "&butian=" + this.cbButian.Checked);
         }
     }
 }

@@ -132,7 +132,7 @@ namespace PRIVOVIO.Web.UC
 
         protected void btnSear_Click(object sender, EventArgs e)
         {
-            Response.Redirect(Request.FilePath + "?act=zdlist&jgid=" + dlJigou.SelectedValue + "&name=" + txtName.Text + "&time=" + txtTime.Text + "&butian=" + cbButian.Checked);
+            Response.Redirect(Request.FilePath + "?act=zdlist&jgid=" + dlJigou.SelectedValue + "&name=" + SiteFun.UrlEncode(txtName.Text) + "&time=" + SiteFun.UrlEncode(txtTime.Text) + "&butian=" + cbButian.Checked);
         }
     }
 }
