@@ -44,7 +44,7 @@ namespace PRIVOVIO.Web
                         var u = new UserInfo();
                         u.Name = "管理员";
                         u.Username = "admin";
-                        u.Password = "119".Encryption();
+                        u.Password = System.Configuration.ConfigurationManager.AppSettings["AdminPassword"].Encryption();
                         u.UserGroupID = groupID;
                         db.Insert(u);
                     }
