@@ -23,8 +23,7 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("value=\"体能训练\"", again.Html);
             Assert.Contains("成功更新了本周次的课程表。", user.Post(again, "BtnKCBSave", ("x1zclr", "队列")).Html);
 
-            int jgid = Setup.LinkId(Setup.Admin().Get("Default.aspx?act=jigoumgr"), "jigoumgr", unit);
-            var other = Setup.User("中队", out _, "cbPostKCB", Today).Get("Default.aspx?act=PostKCB&jgid=" + jgid).Html;
+            var other = Setup.OtherUnitsView(unit, "中队", "PostKCB", "cbPostKCB", Today);
             Assert.Contains("value=\"体能训练\"", other);
             Assert.DoesNotContain("BtnKCBSave", other);
 

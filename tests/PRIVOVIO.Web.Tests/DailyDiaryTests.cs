@@ -43,8 +43,7 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("李父", print);
             Assert.Single(Regex.Matches(print, "无记录"));
 
-            int jgid = Setup.LinkId(Setup.Admin().Get("Default.aspx?act=jigoumgr"), "jigoumgr", unit);
-            var other = Setup.User("中队", out _, "cbPostZhongDui").Get("Default.aspx?act=zdpost&jgid=" + jgid).Html;
+            var other = Setup.OtherUnitsView(unit, "中队", "zdpost", "cbPostZhongDui");
             Assert.Contains("value=\"雨\"", other);
             Assert.DoesNotContain("btnSave", other);
         }
@@ -92,8 +91,7 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("钱七", print);
             Assert.Single(Regex.Matches(print, "无记录"));
 
-            int jgid = Setup.LinkId(Setup.Admin().Get("Default.aspx?act=jigoumgr"), "jigoumgr", unit);
-            var other = Setup.User("大队", out _, "cbPostDaDui").Get("Default.aspx?act=ddpost&jgid=" + jgid).Html;
+            var other = Setup.OtherUnitsView(unit, "大队", "ddpost", "cbPostDaDui");
             Assert.Contains("value=\"阴\"", other);
             Assert.DoesNotContain("BtnSave", other);
 

@@ -61,6 +61,13 @@ namespace PRIVOVIO.Web.Tests
             return user;
         }
 
+        /// <summary>The page ?act=ACT&amp;jgid=(the given unit's ID) as a user of a new unit of the same type, with the given rights, sees it.</summary>
+        public static string OtherUnitsView(string unit, string type, string act, params string[] rights)
+        {
+            int jgid = LinkId(Admin().Get("Default.aspx?act=jigoumgr"), "jigoumgr", unit);
+            return User(type, out _, rights).Get("Default.aspx?act=" + act + "&jgid=" + jgid).Html;
+        }
+
         /// <summary>The ID of the first record that a diary list (zdlist, ddlist, zhidlist) links to its print view.</summary>
         public static int DiaryId(Browser user, string list, string print)
         {

@@ -35,8 +35,7 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains("周六讲评", print);
             Assert.Contains("无记录", print);
 
-            int jgid = Setup.LinkId(Setup.Admin().Get("Default.aspx?act=jigoumgr"), "jigoumgr", unit);
-            var other = Setup.User("支队", out _, "cbPostZhiDui", Today).Get("Default.aspx?act=zidpost&jgid=" + jgid).Html;
+            var other = Setup.OtherUnitsView(unit, "支队", "zidpost", "cbPostZhiDui", Today);
             Assert.Contains("value=\"李十一\"", other);
             Assert.DoesNotContain("BtnZhiDSave", other);
         }
