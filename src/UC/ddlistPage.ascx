@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" Inherits="PRIVOVIO.Web.UC.ddlistPage1" %>
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="PRIVOVIO.Web.UC.ddlistPage" %>
 <script type="text/javascript" src="stubs/WdatePicker.js"></script>
 <h3>大队要事查询</h3>
 <asp:Panel ID="panMsg" runat="server"><asp:Label ID="lblMsg" runat="server" /></asp:Panel>

@@ -13,7 +13,7 @@ using System.Collections.Generic;
 
 namespace PRIVOVIO.Web.UC
 {
-	public partial class ddlistPage1 : System.Web.UI.UserControl
+	public partial class ddlistPage : System.Web.UI.UserControl
 	{
         protected Panel panMsg;
         protected Label lblMsg;
