@@ -28,7 +28,7 @@ namespace PRIVOVIO.Web.UC
         protected CheckBox cbPostZhiDui;
         protected CheckBox cbListZhiDui;
         protected CheckBox cbDelZhiDui;
-        protected TextBox txtPoztZhiDuiDay;
+        protected TextBox txtPostZhiDuiDay;
         protected CheckBox cbTongJi;
         protected CheckBox cbAppSetMgr;
         protected CheckBox cbGroupMgr;
@@ -93,7 +93,7 @@ namespace PRIVOVIO.Web.UC
                 cbJiluInfo.Checked = _ug.JiluInfo;
                 txtPostKCBDay.Text = _ug.PostKCBDay.ToString();
                 cbZhiDuiButianMgr.Checked = _ug.ZhiDuiButianMgr;
-                txtPoztZhiDuiDay.Text = _ug.PostZhiDuiDay.ToString();
+                txtPostZhiDuiDay.Text = _ug.PostZhiDuiDay.ToString();
                 cbListKCB.Checked = _ug.ListKCB;
                 cbButianList.Checked = _ug.ButianList;
                 cbDelButian.Checked = _ug.DelButian;
@@ -134,7 +134,7 @@ namespace PRIVOVIO.Web.UC
             _ug.JiluInfo = cbJiluInfo.Checked;
             _ug.PostKCBDay = SiteFun.ToInt(txtPostKCBDay.Text);
             _ug.ZhiDuiButianMgr = cbZhiDuiButianMgr.Checked;
-            _ug.PostZhiDuiDay = SiteFun.ToInt(txtPoztZhiDuiDay.Text);
+            _ug.PostZhiDuiDay = SiteFun.ToInt(txtPostZhiDuiDay.Text);
             _ug.ListKCB = cbListKCB.Checked;
             _ug.ButianList = cbButianList.Checked;
             _ug.DelButian = cbDelButian.Checked;

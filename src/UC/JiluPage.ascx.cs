@@ -216,8 +216,8 @@ namespace PRIVOVIO.Web.UC
             this.txtDate.Text = SiteFun.ToDate(this.txtDate.Text).ToString("yyyy-MM");
             using (DbORM orm = new DbORM())
             {
-                Organization blongJigou = orm.GetModel<Organization>(SiteFun.ToInt(this.jigouSel.SelectedValue));
-                switch (blongJigou.Type)
+                Organization belongJigou = orm.GetModel<Organization>(SiteFun.ToInt(this.jigouSel.SelectedValue));
+                switch (belongJigou.Type)
                 {
                     //在“单位管理”中将各中队的类型设置为“中队”
                     //在“单位管理”中将各大队的类型设置为“大队 ”
@@ -226,11 +226,11 @@ namespace PRIVOVIO.Web.UC
                         switch (this.modeSel.SelectedValue)
                         {
                             case "1":
-                                this.lblCaption.Text = string.Format("{0} {1} 要事日记信息录入情况（季报表）", blongJigou.Name, this.txtDate.Text);
+                                this.lblCaption.Text = string.Format("{0} {1} 要事日记信息录入情况（季报表）", belongJigou.Name, this.txtDate.Text);
                                 this.BindTableListForJi<CompanyDiary>("中队");
                                 break;
                             default:
-                                this.lblCaption.Text = string.Format("{0} {1} 要事日记信息录入明细表", blongJigou.Name, this.txtDate.Text);
+                                this.lblCaption.Text = string.Format("{0} {1} 要事日记信息录入明细表", belongJigou.Name, this.txtDate.Text);
                                 this.BindTableListForDay<CompanyDiary>("中队");
                                 break;
                         }
@@ -239,18 +239,18 @@ namespace PRIVOVIO.Web.UC
                         switch (this.modeSel.SelectedValue)
                         {
                             case "1":
-                                this.lblCaption.Text = string.Format("{0} {1} 要事日记信息录入情况（季报表）", blongJigou.Name, this.txtDate.Text);
+                                this.lblCaption.Text = string.Format("{0} {1} 要事日记信息录入情况（季报表）", belongJigou.Name, this.txtDate.Text);
                                 this.BindTableListForJi<DutyRecord>("大队");
                                 break;
                             default:
-                                this.lblCaption.Text = string.Format("{0} {1} 要事日记信息录入明细表", blongJigou.Name, this.txtDate.Text);
+                                this.lblCaption.Text = string.Format("{0} {1} 要事日记信息录入明细表", belongJigou.Name, this.txtDate.Text);
                                 this.BindTableListForDay<DutyRecord>("大队");
                                 break;
                         }
                         break;
                     case "支队":
                         DateTime curDate = SiteFun.ToDate(SiteFun.ToDate(this.txtDate.Text).ToString("yyyy-01-01"));
-                        this.lblCaption.Text = string.Format("{0} {1} 年要事周记信息录入情况", blongJigou.Name, curDate.Year);
+                        this.lblCaption.Text = string.Format("{0} {1} 年要事周记信息录入情况", belongJigou.Name, curDate.Year);
                         this.tbList.Rows.Clear();
                         {
                             TableRow row = new TableRow();

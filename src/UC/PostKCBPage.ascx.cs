@@ -15,12 +15,12 @@ namespace PRIVOVIO.Web.UC
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            using (DbORM month = new DbORM())
+            using (DbORM orm = new DbORM())
             {
                 var cookie = SiteCookie.Get();
-                var user = new Data.UserInfoData(month).CheckUserInfo(cookie.Username, cookie.Password.Encryption());
-                var group = month.GetModel<Data.Model.UserGroup>(user.UserGroupID);
-                var own = month.GetModel<Data.Model.Organization>(user.JigouID);
+                var user = new Data.UserInfoData(orm).CheckUserInfo(cookie.Username, cookie.Password.Encryption());
+                var group = orm.GetModel<Data.Model.UserGroup>(user.UserGroupID);
+                var own = orm.GetModel<Data.Model.Organization>(user.JigouID);
                 int jgid = SiteFun.QueryInt("jgid");
                 year = SiteFun.QueryInt("year");
                 zhou = SiteFun.QueryInt("zhou");
@@ -39,7 +39,7 @@ namespace PRIVOVIO.Web.UC
                         }
                     }
                 }
-                _edit = month.GetModel<Data.Model.PeriodRecord>("[jgid] = "+jgid+" AND [year] = "+year+" AND [djz] = "+zhou);
+                _edit = orm.GetModel<Data.Model.PeriodRecord>("[jgid] = "+jgid+" AND [year] = "+year+" AND [djz] = "+zhou);
                 
                 labJGName.Text =own.Name+year+"年第"+zhou;
                 if (_edit.id == 0)
@@ -53,7 +53,7 @@ namespace PRIVOVIO.Web.UC
                 else
                 {
                     BtnKCBSave.Text = "修改";
-                    labJGName.Text = month.GetModel<Data.Model.Organization>(_edit.jgid).Name + year + "年第" + zhou; 
+                    labJGName.Text = orm.GetModel<Data.Model.Organization>(_edit.jgid).Name + year + "年第" + zhou; 
                 }
                 x1ckdd1.Text = _edit.x1ckdd1;
                 x1ckdd2.Text = _edit.x1ckdd2;

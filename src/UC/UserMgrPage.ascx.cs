@@ -24,7 +24,7 @@ namespace PRIVOVIO.Web.UC
         protected Button btnDel;
         protected DropDownList searJigou;
         protected TextBox sUsername;
-        protected Button brnSear;
+        protected Button btnSear;
 
         PRIVOVIO.Data.Model.UserInfo _user = new PRIVOVIO.Data.Model.UserInfo();
         protected void Page_Load(object sender, EventArgs e)
@@ -219,7 +219,7 @@ namespace PRIVOVIO.Web.UC
             Page_Load(sender, e);
         }
 
-        protected void brnSear_Click(object sender, EventArgs e)
+        protected void btnSear_Click(object sender, EventArgs e)
         {
             Response.Redirect(this.Request.FilePath + "?act=usermgr&jg=" + this.searJigou.SelectedValue + "&un=" + SiteFun.UrlEncode(sUsername.Text));
         }

@@ -47,7 +47,7 @@ namespace PRIVOVIO.Web.UC
             if (level == 0)
             {
                 dlJigou.Items.Clear();
-                var currNote = orm.GetModel<Organization>(jigouCurrId);
+                var currNode = orm.GetModel<Organization>(jigouCurrId);
                 dlJigou.Items.Add(new ListItem
                 {
                     Text = "--所有下属机构--",
@@ -55,8 +55,8 @@ namespace PRIVOVIO.Web.UC
                 });
                 dlJigou.Items.Add(new ListItem
                 {
-                    Text = currNote.Name,
-                    Value = currNote.ID.ToString()
+                    Text = currNode.Name,
+                    Value = currNode.ID.ToString()
                 });
             }
 

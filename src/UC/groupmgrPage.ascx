@@ -31,7 +31,7 @@
     <tr><td class="tabletitlebg">值班开始时（点）</td><td><asp:TextBox ID="txtSHR" runat="server" /></td></tr>
     <tr><td class="tabletitlebg">值班结束时（点）</td><td><asp:TextBox ID="txtEHR" runat="server" /></td></tr>
     <tr><td class="tabletitlebg">填写课程表的星期（0为星期日，1-6为星期一至六）</td><td><asp:TextBox ID="txtPostKCBDay" runat="server" /></td></tr>
-    <tr><td class="tabletitlebg">填写支队周记的星期（0为星期日，1-6为星期一至六）</td><td><asp:TextBox ID="txtPoztZhiDuiDay" runat="server" /></td></tr>
+    <tr><td class="tabletitlebg">填写支队周记的星期（0为星期日，1-6为星期一至六）</td><td><asp:TextBox ID="txtPostZhiDuiDay" runat="server" /></td></tr>
     <tr><td></td><td><asp:Button ID="btnSave" runat="server" Text="新增" OnClick="btnSave_Click" /> <a href="?act=groupmgr">新增用户组</a></td></tr>
 </table>
 <table class="nomargin" border="0" cellpadding="0" cellspacing="0">

@@ -19,7 +19,7 @@
 <div>
     机构：<asp:DropDownList ID="searJigou" runat="server" />
     用户名：<asp:TextBox ID="sUsername" runat="server" />
-    <asp:Button ID="brnSear" runat="server" Text="查询" OnClick="brnSear_Click" />
+    <asp:Button ID="btnSear" runat="server" Text="查询" OnClick="btnSear_Click" />
 </div>
 <table class="nomargin" border="0" cellpadding="0" cellspacing="0">
     <tr><td class="tabletitlebg">用户名</td><td class="tabletitlebg">姓名</td><td class="tabletitlebg">所属机构</td></tr>

@@ -20,7 +20,7 @@ namespace PRIVOVIO.Web.Tests
             Assert.EndsWith("/Default.aspx", new Browser().SignIn(name, "pw").Url.AbsolutePath);
 
             var list = admin.Get("Default.aspx?act=usermgr");
-            var search = admin.Post(list, "brnSear", ("searJigou", list.Option("searJigou", unit)), ("sUsername", name));
+            var search = admin.Post(list, "btnSear", ("searJigou", list.Option("searJigou", unit)), ("sUsername", name));
             Assert.Contains(name + "</a>", search.Html);
             Assert.Contains(unit, search.Html);
             Assert.DoesNotContain(">admin</a>", search.Html);

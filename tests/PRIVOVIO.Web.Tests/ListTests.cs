@@ -13,7 +13,7 @@ namespace PRIVOVIO.Web.Tests
         public void DiaryListSearchesAndDeletesWithTheRight(string type, string post, string list, string del, string act, string save, string listAct, string print)
         {
             string unit;
-            var user = Setup.User(type, out unit, post, list, del, "txtPoztZhiDuiDay=" + (int)DateTime.Today.DayOfWeek);
+            var user = Setup.User(type, out unit, post, list, del, "txtPostZhiDuiDay=" + (int)DateTime.Today.DayOfWeek);
             var form = user.Get("Default.aspx?act=" + act);
             user.Post(form, save);
             var day = DateTime.Today.AddDays(act == "zidpost" ? 0 : -1);

@@ -24,7 +24,7 @@ namespace PRIVOVIO.Web.Tests
         {
             ["中队"] = new[] { "zdpost", "btnSave", "zdlist", "zdprint.aspx", "cbPostZhongDui", "cbListZhongDui" },
             ["大队"] = new[] { "ddpost", "BtnSave", "ddlist", "ddprint.aspx", "cbPostDaDui", "cbListDaDui" },
-            ["支队"] = new[] { "zidpost", "BtnZhiDSave", "zhidlist", "zhidprint.aspx", "cbPostZhiDui", "cbListZhiDui", "txtPoztZhiDuiDay=" + (int)DateTime.Today.DayOfWeek },
+            ["支队"] = new[] { "zidpost", "BtnZhiDSave", "zhidlist", "zhidprint.aspx", "cbPostZhiDui", "cbListZhiDui", "txtPostZhiDuiDay=" + (int)DateTime.Today.DayOfWeek },
         };
 
         [Theory]

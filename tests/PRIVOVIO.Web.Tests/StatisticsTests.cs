@@ -53,7 +53,7 @@ namespace PRIVOVIO.Web.Tests
             int days = DateTime.IsLeapYear(Yesterday.Year) ? 366 : 365;
             Assert.Contains("未填：" + (days - 1) + "<", html);
 
-            var detachment = Setup.User("支队", out unit, "cbPostZhiDui", "cbJiluInfo", "txtPoztZhiDuiDay=" + (int)DateTime.Today.DayOfWeek);
+            var detachment = Setup.User("支队", out unit, "cbPostZhiDui", "cbJiluInfo", "txtPostZhiDuiDay=" + (int)DateTime.Today.DayOfWeek);
             detachment.Post(detachment.Get("Default.aspx?act=zidpost"), "BtnZhiDSave");
             page = detachment.Get("Default.aspx?act=jiluji");
             html = detachment.Post(page, "btnSear", ("jigouSel", page.Option("jigouSel", unit)), ("txtDate", DateTime.Today.ToString("yyyy-MM"))).Html;
@@ -75,7 +75,7 @@ namespace PRIVOVIO.Web.Tests
             var start = new DateTime(Yesterday.Year, (Yesterday.Month - 1) / 3 * 3 + 1, 1);
             Assert.Matches("已填：1</span><span[^>]*>未填：" + ((start.AddMonths(3) - start).Days - 1) + "<", quarter.Html);
 
-            var detachment = Setup.User("支队", out unit, "cbPostZhiDui", "txtPoztZhiDuiDay=" + (int)DateTime.Today.DayOfWeek);
+            var detachment = Setup.User("支队", out unit, "cbPostZhiDui", "txtPostZhiDuiDay=" + (int)DateTime.Today.DayOfWeek);
             var form = detachment.Get("Default.aspx?act=zidpost");
             string week = Regex.Match(form.Html, "value=\"(\\d+)\"[^>]*name=\"[^\"]*djz\"").Groups[1].Value;
             detachment.Post(form, "BtnZhiDSave");

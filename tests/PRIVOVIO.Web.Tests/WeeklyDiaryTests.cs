@@ -6,7 +6,7 @@ namespace PRIVOVIO.Web.Tests
 {
     public class WeeklyDiaryTests
     {
-        private static readonly string Today = "txtPoztZhiDuiDay=" + (int)DateTime.Today.DayOfWeek;
+        private static readonly string Today = "txtPostZhiDuiDay=" + (int)DateTime.Today.DayOfWeek;
 
         [Fact]
         public void DetachmentDiaryIsFiledOnItsWeekdayWithItsRowsAndPrinted()
@@ -44,7 +44,7 @@ namespace PRIVOVIO.Web.Tests
         public void AnotherWeekdayOrAnotherWeekIsReadOnly()
         {
             string unit;
-            var other = "txtPoztZhiDuiDay=" + ((int)DateTime.Today.DayOfWeek + 1) % 7;
+            var other = "txtPostZhiDuiDay=" + ((int)DateTime.Today.DayOfWeek + 1) % 7;
             var html = Setup.User("支队", out unit, "cbPostZhiDui", other).Get("Default.aspx?act=zidpost").Html;
             Assert.Contains("现在不可以操作支队周记，请在规定时间内操作", html);
             Assert.DoesNotContain("BtnZhiDSave", html);
