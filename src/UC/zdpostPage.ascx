@@ -14,9 +14,9 @@
 </table>
 <table class="nomargin" border="0" cellpadding="0" cellspacing="0">
     <tr><td class="tabletitlebg">人员</td><td class="tabletitlebg">干部</td><td class="tabletitlebg">战士</td><td class="tabletitlebg">合同制消防员</td><td class="tabletitlebg">合计</td></tr>
-    <tr><td class="tabletitlebg">编制人数</td><td><asp:TextBox ID="bzrsgb" runat="server" /></td><td><asp:TextBox ID="bzrszs" runat="server" /></td><td>--</td><td><asp:Label ID="TextBox67" runat="server" /></td></tr>
-    <tr><td class="tabletitlebg">实有人数</td><td><asp:TextBox ID="syrsgb" runat="server" /></td><td><asp:TextBox ID="syrszs" runat="server" /></td><td><asp:TextBox ID="syrshtzxfy" runat="server" /></td><td><asp:Label ID="TextBox71" runat="server" /></td></tr>
-    <tr><td class="tabletitlebg">在岗人数</td><td><asp:TextBox ID="zgrsgb" runat="server" /></td><td><asp:TextBox ID="zgrszs" runat="server" /></td><td><asp:TextBox ID="zgrshtzxfy" runat="server" /></td><td><asp:Label ID="TextBox76" runat="server" /></td></tr>
+    <tr><td class="tabletitlebg">编制人数</td><td><asp:TextBox ID="bzrsgb" runat="server" /></td><td><asp:TextBox ID="bzrszs" runat="server" /></td><td>--</td><td><asp:Label ID="bzrshj" runat="server" /></td></tr>
+    <tr><td class="tabletitlebg">实有人数</td><td><asp:TextBox ID="syrsgb" runat="server" /></td><td><asp:TextBox ID="syrszs" runat="server" /></td><td><asp:TextBox ID="syrshtzxfy" runat="server" /></td><td><asp:Label ID="syrshj" runat="server" /></td></tr>
+    <tr><td class="tabletitlebg">在岗人数</td><td><asp:TextBox ID="zgrsgb" runat="server" /></td><td><asp:TextBox ID="zgrszs" runat="server" /></td><td><asp:TextBox ID="zgrshtzxfy" runat="server" /></td><td><asp:Label ID="zgrshj" runat="server" /></td></tr>
 </table>
 <table class="nomargin" border="0" cellpadding="0" cellspacing="0">
     <tr><td class="tabletitlebg">操课</td><td class="tabletitlebg">内容</td><td class="tabletitlebg">应到人数</td><td class="tabletitlebg">实到人数</td><td class="tabletitlebg">到课率</td></tr>

@@ -23,11 +23,11 @@ namespace PRIVOVIO.Web.UC
         protected TextBox syrszs;
         protected TextBox zgrsgb;
         protected TextBox zgrszs;
-        protected Label TextBox67;
+        protected Label bzrshj;
         protected TextBox syrshtzxfy;
-        protected Label TextBox71;
+        protected Label syrshj;
         protected TextBox zgrshtzxfy;
-        protected Label TextBox76;
+        protected Label zgrshj;
         protected TextBox zclr;
         protected TextBox zcydrs;
         protected TextBox zcsdrs;
@@ -169,9 +169,9 @@ namespace PRIVOVIO.Web.UC
                 year = _zdysrj.rq.Year.ToString();
 
                 //其他信息
-                TextBox67.Text = (SiteFun.ToInt(bzrsgb.Text) + SiteFun.ToInt(bzrszs.Text)).ToString();
-                TextBox71.Text = (SiteFun.ToInt(syrsgb.Text) + SiteFun.ToInt(syrszs.Text) + SiteFun.ToInt(syrshtzxfy.Text)).ToString();
-                TextBox76.Text = (SiteFun.ToInt(zgrsgb.Text) + SiteFun.ToInt(zgrszs.Text) + SiteFun.ToInt(zgrshtzxfy.Text)).ToString();
+                bzrshj.Text = (SiteFun.ToInt(bzrsgb.Text) + SiteFun.ToInt(bzrszs.Text)).ToString();
+                syrshj.Text = (SiteFun.ToInt(syrsgb.Text) + SiteFun.ToInt(syrszs.Text) + SiteFun.ToInt(syrshtzxfy.Text)).ToString();
+                zgrshj.Text = (SiteFun.ToInt(zgrsgb.Text) + SiteFun.ToInt(zgrszs.Text) + SiteFun.ToInt(zgrshtzxfy.Text)).ToString();
 
                 if (_zdysrj.zcydrs < 1)//如果应到为空，就等于1，不让出现NAN的情况
                 _zdysrj.zcydrs = 1;
