@@ -31,10 +31,10 @@ namespace PRIVOVIO.Web.Tests
             Assert.Contains(unit, list.Html);
             int id = int.Parse(Regex.Match(list.Html, "kcbprint.aspx\\?id=(\\d+)").Groups[1].Value);
             var print = user.Get("kcbprint.aspx?id=" + id).Html;
-            Assert.Matches("Section1Total\">队列", print);
-            Assert.Matches("Section3DepositIn2\">体能训练", print);
-            Assert.Matches("Section6DepositDue2\">操场", print);
-            Assert.Matches("Section7KwhdTransfer\">周一", print);
+            Assert.Matches("x1zclr\">队列", print);
+            Assert.Matches("x3cklr2\">体能训练", print);
+            Assert.Matches("x6ckdd2\">操场", print);
+            Assert.Matches("x7kwhdzzr\">周一", print);
 
             var found = user.Post(list, "btnSear", ("dlJigou", list.Option("dlJigou", unit)), ("txtYear", (DateTime.Today.Year - 1).ToString()));
             Assert.DoesNotContain("kcbprint.aspx?id=", found.Html);
