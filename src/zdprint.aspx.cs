@@ -14,55 +14,55 @@ namespace PRIVOVIO.Web
     public class zdprint : System.Web.UI.Page
     {
         protected Label txtCap;
-        protected Label DateLabel;
-        protected Label WeatherLabel;
-        protected Label SquadronLeaderLabel;
-        protected Label SquadReturnedCount;
-        protected Label SquadTotalCount;
-        protected Label NcoReturnedCount;
-        protected Label NcoTotalCount;
-        protected Label SoldierReturnedCount;
-        protected Label SoldierTotalCount;
-        protected Label Label67;
-        protected Label NcoSpecialExpense;
-        protected Label Label71;
-        protected Label SoldierSpecialExpense;
-        protected Label Label76;
-        protected Label RegularEnrolled;
-        protected Label RegularExpectedCount;
-        protected Label RegularActualCount;
-        protected Label RegularAttendanceRate;
-        protected Label GuardEnrolled;
-        protected Label GuardExpectedCount;
-        protected Label GuardActualCount;
-        protected Label GuardAttendanceRate;
-        protected Label ReserveEnrolled;
-        protected Label ReserveExpectedCount;
-        protected Label ReserveActualCount;
-        protected Label ReserveAttendanceRate;
-        protected Label ClericalEnrolled;
+        protected Label rq;
+        protected Label tq;
+        protected Label zdld;
+        protected Label bzrsgb;
+        protected Label bzrszs;
+        protected Label syrsgb;
+        protected Label syrszs;
+        protected Label zgrsgb;
+        protected Label zgrszs;
+        protected Label bzrshj;
+        protected Label syrshtzxfy;
+        protected Label syrshj;
+        protected Label zgrshtzxfy;
+        protected Label zgrshj;
+        protected Label zclr;
+        protected Label zcydrs;
+        protected Label zcsdrs;
+        protected Label zcdkl;
+        protected Label swlr;
+        protected Label swydrs;
+        protected Label swsdrs;
+        protected Label swdkl;
+        protected Label xwlr;
+        protected Label xwydrs;
+        protected Label xwsdrs;
+        protected Label xwdkl;
+        protected Label wslr;
         protected Label wsydrs;
-        protected Label ClericalActualCount;
-        protected Label ClericalAttendanceRate;
-        protected Label ExtraNotesLabel;
-        protected Label PersonnelSummary;
-        protected Label OutdoorDutyRoster;
-        protected Repeater CadreRecordsRepeater;
+        protected Label wssdrs;
+        protected Label wsdkl;
+        protected Label gcqw;
+        protected Label ryhzbbd;
+        protected Label wqzb;
+        protected Repeater cpcsRepeater;
         protected Table hidTable1;
-        protected Label GbHandoverGiver;
-        protected Label GbHandoverReceiver;
-        protected Label GbHandoverTime;
-        protected Label GbHandoverStatus;
-        protected Label BzHandoverGiver;
-        protected Label BzHandoverReceiver;
-        protected Label BzHandoverTime;
-        protected Label BzHandoverStatus;
-        protected Repeater TempRelativesRepeater;
+        protected Label gbjiaob;
+        protected Label gbjieb;
+        protected Label gbjjsj;
+        protected Label gbjjqk;
+        protected Label bzjiaob;
+        protected Label bzjieb;
+        protected Label bzjjsj;
+        protected Label bzjjqk;
+        protected Repeater lsldqsRepeater;
         protected Table hidTable2;
-        protected Label CorrectionStatus;
-        protected Repeater FamilyVisitRepeater;
+        protected Label bhclqk;
+        protected Repeater qjwcRepeater;
         protected Table hidTable3;
-        protected Label ItemNoticeLabel;
+        protected Label sjtzqtzysx;
 
         private static string Encode(object value)
         {
@@ -77,57 +77,57 @@ namespace PRIVOVIO.Web
                 Organization jg = dbOrm.GetModel<Organization>(model.jgid);
                 this.txtCap.Text = Encode(jg.Name) + model.rq.ToString("yyyy年MM月dd日");
 
-                this.CorrectionStatus.Text = Encode(model.bhclqk) + "&nbsp;";
-                this.BzHandoverGiver.Text = Encode(model.bzjiaob) + "&nbsp;";
-                this.BzHandoverReceiver.Text = Encode(model.bzjieb) + "&nbsp;";
-                this.BzHandoverStatus.Text = Encode(model.bzjjqk) + "&nbsp;";
-                this.BzHandoverTime.Text = model.bzjjsj.ToString("yyyy-MM-dd HH:mm:ss");
-                this.SquadReturnedCount.Text = model.bzrsgb.ToString();
-                this.SquadTotalCount.Text = model.bzrszs.ToString();
-                this.GbHandoverGiver.Text = Encode(model.gbjiaob) + "&nbsp;";
-                this.GbHandoverReceiver.Text = Encode(model.gbjieb) + "&nbsp;";
-                this.GbHandoverStatus.Text = Encode(model.gbjjqk) + "&nbsp;";
-                this.GbHandoverTime.Text = model.gbjjsj.ToString("yyyy-MM-dd HH:mm:ss");
-                this.ExtraNotesLabel.Text = Encode(model.gcqw) + "&nbsp;";
-                this.DateLabel.Text = model.rq.ToString("yyyy-MM-dd");
-                this.PersonnelSummary.Text = Encode(model.ryhzbbd) + "&nbsp;";
-                this.ItemNoticeLabel.Text = Encode(model.sjtzqtzysx) + "&nbsp;";
-                this.GuardAttendanceRate.Text = Encode(model.swdkl) + "&nbsp;";
-                this.GuardEnrolled.Text = Encode(model.swlr) + "&nbsp;";
-                this.GuardActualCount.Text = Encode(model.swsdrs) + "&nbsp;";
-                this.GuardExpectedCount.Text = Encode(model.swydrs) + "&nbsp;";
-                this.NcoReturnedCount.Text = model.syrsgb.ToString();
-                this.NcoSpecialExpense.Text = model.syrshtzxfy.ToString();
-                this.NcoTotalCount.Text = model.syrszs.ToString();
-                this.WeatherLabel.Text = Encode(model.tq) + "&nbsp;";
-                this.OutdoorDutyRoster.Text = Encode(model.wqzb) + "&nbsp;";
-                this.ClericalAttendanceRate.Text = Encode(model.wsdkl) + "&nbsp;";
-                this.ClericalEnrolled.Text = Encode(model.wslr) + "&nbsp;";
-                this.ClericalActualCount.Text = Encode(model.wssdrs) + "&nbsp;";
+                this.bhclqk.Text = Encode(model.bhclqk) + "&nbsp;";
+                this.bzjiaob.Text = Encode(model.bzjiaob) + "&nbsp;";
+                this.bzjieb.Text = Encode(model.bzjieb) + "&nbsp;";
+                this.bzjjqk.Text = Encode(model.bzjjqk) + "&nbsp;";
+                this.bzjjsj.Text = model.bzjjsj.ToString("yyyy-MM-dd HH:mm:ss");
+                this.bzrsgb.Text = model.bzrsgb.ToString();
+                this.bzrszs.Text = model.bzrszs.ToString();
+                this.gbjiaob.Text = Encode(model.gbjiaob) + "&nbsp;";
+                this.gbjieb.Text = Encode(model.gbjieb) + "&nbsp;";
+                this.gbjjqk.Text = Encode(model.gbjjqk) + "&nbsp;";
+                this.gbjjsj.Text = model.gbjjsj.ToString("yyyy-MM-dd HH:mm:ss");
+                this.gcqw.Text = Encode(model.gcqw) + "&nbsp;";
+                this.rq.Text = model.rq.ToString("yyyy-MM-dd");
+                this.ryhzbbd.Text = Encode(model.ryhzbbd) + "&nbsp;";
+                this.sjtzqtzysx.Text = Encode(model.sjtzqtzysx) + "&nbsp;";
+                this.swdkl.Text = Encode(model.swdkl) + "&nbsp;";
+                this.swlr.Text = Encode(model.swlr) + "&nbsp;";
+                this.swsdrs.Text = Encode(model.swsdrs) + "&nbsp;";
+                this.swydrs.Text = Encode(model.swydrs) + "&nbsp;";
+                this.syrsgb.Text = model.syrsgb.ToString();
+                this.syrshtzxfy.Text = model.syrshtzxfy.ToString();
+                this.syrszs.Text = model.syrszs.ToString();
+                this.tq.Text = Encode(model.tq) + "&nbsp;";
+                this.wqzb.Text = Encode(model.wqzb) + "&nbsp;";
+                this.wsdkl.Text = Encode(model.wsdkl) + "&nbsp;";
+                this.wslr.Text = Encode(model.wslr) + "&nbsp;";
+                this.wssdrs.Text = Encode(model.wssdrs) + "&nbsp;";
                 this.wsydrs.Text = Encode(model.wsydrs) + "&nbsp;";
-                this.ReserveAttendanceRate.Text = Encode(model.xwdkl) + "&nbsp;";
-                this.ReserveEnrolled.Text = Encode(model.xwlr) + "&nbsp;";
-                this.ReserveActualCount.Text = Encode(model.xwsdrs) + "&nbsp;";
-                this.ReserveExpectedCount.Text = Encode(model.xwydrs) + "&nbsp;";
-                this.RegularAttendanceRate.Text = Encode(model.zcdkl) + "&nbsp;";
-                this.RegularEnrolled.Text = Encode(model.zclr) + "&nbsp;";
-                this.RegularActualCount.Text = Encode(model.zcsdrs) + "&nbsp;";
-                this.RegularExpectedCount.Text = Encode(model.zcydrs) + "&nbsp;";
-                this.SquadronLeaderLabel.Text = Encode(model.zdld) + "&nbsp;";
-                this.SoldierReturnedCount.Text = model.zgrsgb.ToString();
-                this.SoldierSpecialExpense.Text = model.zgrshtzxfy.ToString();
-                this.SoldierTotalCount.Text = model.zgrszs.ToString();
-                this.Label67.Text = (SiteFun.ToInt(this.SquadReturnedCount.Text) + SiteFun.ToInt(this.SquadTotalCount.Text)).ToString();
-                this.Label71.Text = (SiteFun.ToInt(this.NcoReturnedCount.Text) + SiteFun.ToInt(this.NcoTotalCount.Text)+SiteFun.ToInt(this.NcoSpecialExpense.Text)).ToString();
-                this.Label76.Text = (SiteFun.ToInt(this.SoldierReturnedCount.Text) + SiteFun.ToInt(this.SoldierTotalCount.Text)+SiteFun.ToInt(this.SoldierSpecialExpense.Text)).ToString();
+                this.xwdkl.Text = Encode(model.xwdkl) + "&nbsp;";
+                this.xwlr.Text = Encode(model.xwlr) + "&nbsp;";
+                this.xwsdrs.Text = Encode(model.xwsdrs) + "&nbsp;";
+                this.xwydrs.Text = Encode(model.xwydrs) + "&nbsp;";
+                this.zcdkl.Text = Encode(model.zcdkl) + "&nbsp;";
+                this.zclr.Text = Encode(model.zclr) + "&nbsp;";
+                this.zcsdrs.Text = Encode(model.zcsdrs) + "&nbsp;";
+                this.zcydrs.Text = Encode(model.zcydrs) + "&nbsp;";
+                this.zdld.Text = Encode(model.zdld) + "&nbsp;";
+                this.zgrsgb.Text = model.zgrsgb.ToString();
+                this.zgrshtzxfy.Text = model.zgrshtzxfy.ToString();
+                this.zgrszs.Text = model.zgrszs.ToString();
+                this.bzrshj.Text = (SiteFun.ToInt(this.bzrsgb.Text) + SiteFun.ToInt(this.bzrszs.Text)).ToString();
+                this.syrshj.Text = (SiteFun.ToInt(this.syrsgb.Text) + SiteFun.ToInt(this.syrszs.Text)+SiteFun.ToInt(this.syrshtzxfy.Text)).ToString();
+                this.zgrshj.Text = (SiteFun.ToInt(this.zgrsgb.Text) + SiteFun.ToInt(this.zgrszs.Text)+SiteFun.ToInt(this.zgrshtzxfy.Text)).ToString();
                 if (model.zcydrs < 1) { model.zcydrs = 1; }
-                RegularAttendanceRate.Text = (((((double)model.zcsdrs) / model.zcydrs) * 100)).ToString("0") + "%";
+                zcdkl.Text = ((double)model.zcsdrs / model.zcydrs * 100).ToString("0") + "%";
                 if (model.swydrs < 1) { model.swydrs = 1; }
-                GuardAttendanceRate.Text = (((((double)model.swsdrs) / model.swydrs) * 100)).ToString("0") + "%";
+                swdkl.Text = ((double)model.swsdrs / model.swydrs * 100).ToString("0") + "%";
                 if (model.xwydrs < 1) { model.xwydrs = 1; }
-                ReserveAttendanceRate.Text = (((((double)model.xwsdrs) / model.xwydrs) * 100)).ToString("0") + "%";
+                xwdkl.Text = ((double)model.xwsdrs / model.xwydrs * 100).ToString("0") + "%";
                 if (model.wsydrs < 1) { model.wsydrs = 1; }
-                ClericalAttendanceRate.Text = (((((double)model.wssdrs) / model.wsydrs) * 100)).ToString("0") + "%";
+                wsdkl.Text = ((double)model.wssdrs / model.wsydrs * 100).ToString("0") + "%";
 
 
 
@@ -139,8 +139,8 @@ namespace PRIVOVIO.Web
                 }
                 else
                 {
-                    this.CadreRecordsRepeater.DataSource = list;
-                    this.CadreRecordsRepeater.DataBind();
+                    this.cpcsRepeater.DataSource = list;
+                    this.cpcsRepeater.DataBind();
                 }
 
 
@@ -151,8 +151,8 @@ namespace PRIVOVIO.Web
                 }
                 else
                 {
-                    this.TempRelativesRepeater.DataSource = list2;
-                    this.TempRelativesRepeater.DataBind();
+                    this.lsldqsRepeater.DataSource = list2;
+                    this.lsldqsRepeater.DataBind();
                 }
 
 
@@ -163,8 +163,8 @@ namespace PRIVOVIO.Web
                 }
                 else
                 {
-                    this.FamilyVisitRepeater.DataSource = list3;
-                    this.FamilyVisitRepeater.DataBind();
+                    this.qjwcRepeater.DataSource = list3;
+                    this.qjwcRepeater.DataBind();
                 }
             }
         }
