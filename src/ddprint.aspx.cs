@@ -18,27 +18,27 @@ namespace PRIVOVIO.Web
         protected Label labddld;
         protected Label AuthorizedCountLabel;
         protected Label syrs;
-        protected Label PresentNotOnDutyLabel;
+        protected Label sywzgy;
         protected Label OnDutyCountLabel;
-        protected Label OnDutyNotPresentLabel;
+        protected Label zgzwwzgy;
         protected Label ActualTotalLabel;
         protected Label OnDutyTotalLabel;
-        protected Label LeaderHandoverNoteLabel;
-        protected Label LeaderTakeoverNoteLabel;
+        protected Label ldjiaobz;
+        protected Label ldjiebz;
         protected Label LeaderHandoverTimeLabel;
         protected Label LeaderHandoverStatusLabel;
-        protected Label OfficerHandoverNoteLabel;
-        protected Label OfficerTakeoverNoteLabel;
+        protected Label gbjiaobz;
+        protected Label gbjiebz;
         protected Label OfficerHandoverTimeLabel;
         protected Label OfficerHandoverStatusLabel;
-        protected System.Web.UI.WebControls.Repeater RecordItemRepeater;
+        protected System.Web.UI.WebControls.Repeater cpcsRepeater;
         protected System.Web.UI.WebControls.Table hidTable1;
-        protected System.Web.UI.WebControls.Repeater ExtraRecordRepeater;
+        protected System.Web.UI.WebControls.Repeater qjwcRepeater;
         protected System.Web.UI.WebControls.Table hidTable2;
         protected Label FireInspectionLabel;
-        protected Label SecurityLineLabel;
-        protected Label SuggestionLabel;
-        protected Label UnitManagementOpinionLabel;
+        protected Label zqxl;
+        protected Label mhjy;
+        protected Label dwgljygz;
         protected Label ReceivedNoticeLabel;
 
         /// <summary>
@@ -64,11 +64,11 @@ namespace PRIVOVIO.Web
 
                 AuthorizedCountLabel.Text = HttpUtility.HtmlEncode(model.bjrs) + "&nbsp;";
                 syrs.Text = HttpUtility.HtmlEncode(model.syrs) + "&nbsp;";
-                PresentNotOnDutyLabel.Text = HttpUtility.HtmlEncode(model.sywzgy) + "&nbsp;";
+                sywzgy.Text = HttpUtility.HtmlEncode(model.sywzgy) + "&nbsp;";
                 ActualTotalLabel.Text = HttpUtility.HtmlEncode(model.syrshj) + "&nbsp;";
 
                 OnDutyCountLabel.Text = HttpUtility.HtmlEncode(model.zgzwrs) + "&nbsp;";
-                OnDutyNotPresentLabel.Text = HttpUtility.HtmlEncode(model.zgzwwzgy) + "&nbsp;";
+                zgzwwzgy.Text = HttpUtility.HtmlEncode(model.zgzwwzgy) + "&nbsp;";
                 OnDutyTotalLabel.Text = HttpUtility.HtmlEncode(model.zgzwrshj) + "&nbsp;";
 
                 // Handover times are formatted directly rather than encoded, because the date
@@ -77,15 +77,15 @@ namespace PRIVOVIO.Web
                 OfficerHandoverTimeLabel.Text = model.gbjjsj.ToString("yyyy-MM-dd HH:mm:ss");
 
                 FireInspectionLabel.Text = HttpUtility.HtmlEncode(model.xfjdywgz) + "&nbsp;";
-                SecurityLineLabel.Text = HttpUtility.HtmlEncode(model.zqxl) + "&nbsp;";
-                SuggestionLabel.Text = HttpUtility.HtmlEncode(model.mhjy) + "&nbsp;";
-                UnitManagementOpinionLabel.Text = HttpUtility.HtmlEncode(model.dwgljygz) + "&nbsp;";
+                zqxl.Text = HttpUtility.HtmlEncode(model.zqxl) + "&nbsp;";
+                mhjy.Text = HttpUtility.HtmlEncode(model.mhjy) + "&nbsp;";
+                dwgljygz.Text = HttpUtility.HtmlEncode(model.dwgljygz) + "&nbsp;";
                 ReceivedNoticeLabel.Text = HttpUtility.HtmlEncode(model.sjtzqtzysx) + "&nbsp;";
-                LeaderHandoverNoteLabel.Text = HttpUtility.HtmlEncode(model.ldjiaobz) + "&nbsp;";
-                LeaderTakeoverNoteLabel.Text = HttpUtility.HtmlEncode(model.ldjiebz) + "&nbsp;";
+                ldjiaobz.Text = HttpUtility.HtmlEncode(model.ldjiaobz) + "&nbsp;";
+                ldjiebz.Text = HttpUtility.HtmlEncode(model.ldjiebz) + "&nbsp;";
                 LeaderHandoverStatusLabel.Text = HttpUtility.HtmlEncode(model.ldjbqk) + "&nbsp;";
-                OfficerHandoverNoteLabel.Text = HttpUtility.HtmlEncode(model.gbjiaobz) + "&nbsp;";
-                OfficerTakeoverNoteLabel.Text = HttpUtility.HtmlEncode(model.gbjiebz) + "&nbsp;";
+                gbjiaobz.Text = HttpUtility.HtmlEncode(model.gbjiaobz) + "&nbsp;";
+                gbjiebz.Text = HttpUtility.HtmlEncode(model.gbjiebz) + "&nbsp;";
                 OfficerHandoverStatusLabel.Text = HttpUtility.HtmlEncode(model.gbjbqk) + "&nbsp;";
 
                 // The title joins the unit name and the long-form date, then encodes the whole
@@ -104,8 +104,8 @@ namespace PRIVOVIO.Web
                 }
                 else
                 {
-                    RecordItemRepeater.DataSource = jishu;
-                    RecordItemRepeater.DataBind();
+                    cpcsRepeater.DataSource = jishu;
+                    cpcsRepeater.DataBind();
                 }
 
                 // Same rule as the first list: every related row is fetched, and an empty list
@@ -117,8 +117,8 @@ namespace PRIVOVIO.Web
                 }
                 else
                 {
-                    ExtraRecordRepeater.DataSource = list;
-                    ExtraRecordRepeater.DataBind();
+                    qjwcRepeater.DataSource = list;
+                    qjwcRepeater.DataBind();
                 }
             }
         }
