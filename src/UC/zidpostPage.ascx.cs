@@ -365,43 +365,36 @@ namespace PRIVOVIO.Web.UC
             _zhiysrj .x1zhzzl=x1zhzzl.Text;
 
             _zhiysrj .x2dbld=x2dbld.Text;
-            _zhiysrj .x2zbgb=x2zbgb.Text;
             _zhiysrj.x2zbgb = x2zbgb.Text;
             _zhiysrj .x2jbjk=x2jbjk.Text;
             _zhiysrj .x2zhz=x2zhz.Text;
             _zhiysrj .x2zhzzl=x2zhzzl.Text;
 
             _zhiysrj .x3dbld=x3dbld.Text;
-            _zhiysrj .x3zbgb=x3zbgb.Text;
             _zhiysrj.x3zbgb = x3zbgb.Text;
             _zhiysrj .x3jbjk=x3jbjk.Text;
             _zhiysrj .x3zhz=x3zhz.Text;
             _zhiysrj .x3zhzzl=x3zhzzl.Text;
 
             _zhiysrj .x4dbld=x4dbld.Text;
-            _zhiysrj .x4zbgb=x4zbgb.Text;
             _zhiysrj.x4zbgb = x4zbgb.Text;
             _zhiysrj .x4jbjk=x4jbjk.Text;
             _zhiysrj .x4zhz=x4zhz.Text;
             _zhiysrj .x4zhzzl=x4zhzzl.Text;
 
             _zhiysrj .x5dbld=x5dbld.Text;
-            _zhiysrj .x5zbgb=x5zbgb.Text;
             _zhiysrj.x5zbgb = x5zbgb.Text;
             _zhiysrj .x5jbjk=x5jbjk.Text;
             _zhiysrj .x5zhz=x5zhz.Text;
             _zhiysrj .x5zhzzl=x5zhzzl.Text;
 
             _zhiysrj .x6dbld=x6dbld.Text;
-            _zhiysrj .x6zbgb=x6zbgb.Text;
             _zhiysrj.x6zbgb = x6zbgb.Text;
             _zhiysrj.x6jbjk = x6jbjk.Text;
             _zhiysrj .x6zhz=x6zhz.Text;
             _zhiysrj .x6zhzzl=x6zhzzl.Text;
-            _zhiysrj .x6jbjk=x6jbjk.Text;
 
             _zhiysrj .x7dbld=x7dbld.Text;
-            _zhiysrj .x7zbgb=x7zbgb.Text;
             _zhiysrj.x7zbgb = x7zbgb.Text;
             _zhiysrj .x7jbjk=x7jbjk.Text;
             _zhiysrj .x7zhz=x7zhz.Text;
