@@ -1,7 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="PRIVOVIO.Web.UC.DDPostPage" %>
 <script type="text/javascript" src="stubs/WdatePicker.js"></script>
 <script type="text/javascript" src="js/diary.js"></script>
-<asp:Panel ID="DDPostPanel1" runat="server">
+<asp:Panel ID="panDDPost" runat="server">
 <h3><asp:Label ID="LabJGmessage" runat="server" />大队要事日记</h3>
 <asp:Panel ID="panMsg" runat="server"><asp:Label ID="lblMsg" runat="server" /></asp:Panel>
 <div class="txsm"><%# HttpUtility.HtmlEncode(_set.txsm).Replace("\n", "<br/>") %></div>

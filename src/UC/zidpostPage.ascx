@@ -1,7 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="PRIVOVIO.Web.UC.zidpostPage" %>
 <script type="text/javascript" src="stubs/WdatePicker.js"></script>
 <script type="text/javascript" src="js/diary.js"></script>
-<asp:Panel ID="DDPostPanel1" runat="server">
+<asp:Panel ID="panZhiDPost" runat="server">
 <h3><asp:Label ID="LabJGmessage" runat="server" />支队要事周记</h3>
 <asp:Panel ID="panMsg" runat="server"><asp:Label ID="lblMsg" runat="server" /></asp:Panel>
 <table class="nomargin" border="0" cellpadding="0" cellspacing="0">

@@ -13,7 +13,7 @@ namespace PRIVOVIO.Web.UC
     {
         protected Panel panMsg;
         protected Label lblMsg;
-        protected Panel DDPostPanel1;
+        protected Panel panZhiDPost;
         protected Label LabJGmessage;
         protected TextBox txtyear;
         protected TextBox djz;
