@@ -48,13 +48,13 @@ namespace PRIVOVIO.Web.UC
 				jigouSel.Items.Add(new ListItem(ji1.Name, ji1.ID.ToString()));
 			}
 
-			string PrefixCounts = string.Empty;
+			string space = string.Empty;
 			for (int i = 0; i <= level; i++)
-				PrefixCounts += "　　";
+				space += "　　";
 
 			foreach (var ji2 in orm.SelectModel<Organization>(1, int.MaxValue, "[ParentID] = " + jigouCurrId, "Sorting", "ASC"))
 			{
-				jigouSel.Items.Add(new ListItem(PrefixCounts + ji2.Name, ji2.ID.ToString()));
+				jigouSel.Items.Add(new ListItem(space + ji2.Name, ji2.ID.ToString()));
 
 				result += "," + ji2.ID.ToString();
 				result += this.GetJigouIdList(orm, ji2.ID, level + 1);
@@ -75,12 +75,12 @@ namespace PRIVOVIO.Web.UC
 			};
 
 			TableRow tr = new TableRow();
-			int days = 0;
+			int quarter = 0;
 			foreach (var dt in dates)
 			{
-				days++;
+				quarter++;
 				TableCell td = new TableCell();
-				td.Text = "<b>第" + days + "季度</b><br/>(" + dt[0].ToString("M月d日") + " 至 " + dt[1].ToString("M月d日") + ")";
+				td.Text = "<b>第" + quarter + "季度</b><br/>(" + dt[0].ToString("M月d日") + " 至 " + dt[1].ToString("M月d日") + ")";
 				tr.Cells.Add(td);
 			}
 			tbList.Rows.Add(tr);
@@ -166,12 +166,12 @@ namespace PRIVOVIO.Web.UC
 			};
 
 			TableRow tr = new TableRow();
-			int days = 0;
+			int quarter = 0;
 			foreach (var dt in dates)
 			{
-				days++;
+				quarter++;
 				TableCell td = new TableCell();
-				td.Text = "<b>第" + days + "季度</b><br/>(" + dt[0].ToString("M月d日") + " 至 " + dt[1].ToString("M月d日") + ")";
+				td.Text = "<b>第" + quarter + "季度</b><br/>(" + dt[0].ToString("M月d日") + " 至 " + dt[1].ToString("M月d日") + ")";
 				tr.Cells.Add(td);
 			}
 			tbList.Rows.Add(tr);
