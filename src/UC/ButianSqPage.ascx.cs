@@ -128,7 +128,7 @@ namespace PRIVOVIO.Web.UC
                 {
                     butianInfo.IsZhidui = true;
                 }
-                Butian butianInfo1 = orm.GetModel<Butian>("[UserInfoID]=" + userinfo.ID + " AND [BuTime] = '" + butianInfo.BuTime + "'"); ;
+                Butian butianInfo1 = orm.GetModel<Butian>("[UserInfoID]=" + userinfo.ID + " AND [BuTime] = '" + butianInfo.BuTime + "'");
                 if (butianInfo1.ID > 0)
                 {
                     butianInfo.ID = butianInfo1.ID;

@@ -133,7 +133,7 @@ namespace PRIVOVIO.Web.UC
                     row.Cells.Add(cellName);
                     //统计全年的填写情况
                     int maxCount = DateTime.IsLeapYear(curDate.Year) ? 366 : 365;
-                    int curCount = orm.SelectModel<T>(1, int.MaxValue, "[jgid] = " + jigou.ID + " AND [rq] >= '" + curDate.Date + "' AND [rq] < '" + curDate.AddDays((DateTime.IsLeapYear(curDate.Year) ? 366 : 365)) + "'").Count;
+                    int curCount = orm.SelectModel<T>(1, int.MaxValue, "[jgid] = " + jigou.ID + " AND [rq] >= '" + curDate.Date + "' AND [rq] < '" + curDate.AddDays(maxCount) + "'").Count;
                     maxCount = maxCount - curCount;
                     TableCell cellCount = new TableCell();
                     cellCount.Text = "<div style=\"padding:5px;color:#FFF;background-color:green;width:" + (curCount + 80) + "px;\">已填：" + curCount + "</div>" +

@@ -133,7 +133,7 @@ namespace PRIVOVIO.Web.UC
                 syrshj.Text = (_ddysrj.syrs + _ddysrj.sywzgy).ToString();
                 zgzwrs.Text = _ddysrj.zgzwrs.ToString();
                 zgzwwzgy.Text = _ddysrj.zgzwwzgy.ToString();
-                zgzwrshj.Text = (SiteFun.ToInt(_ddysrj.zgzwrs) + SiteFun.ToInt(_ddysrj.zgzwwzgy)).ToString();
+                zgzwrshj.Text = (_ddysrj.zgzwrs + _ddysrj.zgzwwzgy).ToString();
                 ldjiaobz.Text = _ddysrj.ldjiaobz;
                 ldjiebz.Text = _ddysrj.ldjiebz;
                 if (_ddysrj.id > 0) ldjjsj.Text = _ddysrj.ldjjsj.ToString("yyyy-MM-dd HH:mm:ss");

@@ -175,16 +175,16 @@ namespace PRIVOVIO.Web.UC
 
                 if (_zdysrj.zcydrs < 1)//如果应到为空，就等于1，不让出现NAN的情况
                 _zdysrj.zcydrs = 1;
-                zcdkl.Text = ((double)_zdysrj.zcsdrs / (double)_zdysrj.zcydrs*100).ToString("0")+"%";
+                zcdkl.Text = ((double)_zdysrj.zcsdrs / _zdysrj.zcydrs * 100).ToString("0") + "%";
                 if (_zdysrj.swydrs < 1)
                     _zdysrj.swydrs = 1;
-                swdkl.Text = ((double)_zdysrj.swsdrs / (double)_zdysrj.swydrs * 100).ToString("0") + "%"; ;
+                swdkl.Text = ((double)_zdysrj.swsdrs / _zdysrj.swydrs * 100).ToString("0") + "%";
                 if (_zdysrj.xwydrs < 1)
                     _zdysrj.xwydrs = 1;
-                xwdkl.Text = ((double)_zdysrj.xwsdrs / (double)_zdysrj.xwydrs * 100).ToString("0") + "%"; ;
+                xwdkl.Text = ((double)_zdysrj.xwsdrs / _zdysrj.xwydrs * 100).ToString("0") + "%";
                 if (_zdysrj.wsydrs < 1)
                     _zdysrj.wsydrs = 1;
-                wsdkl.Text = ((double)_zdysrj.wssdrs / (double)_zdysrj.wsydrs * 100).ToString("0") + "%"; ;
+                wsdkl.Text = ((double)_zdysrj.wssdrs / _zdysrj.wsydrs * 100).ToString("0") + "%";
                 this.DataBind();
                 if (!btnSave.Visible)
                     SiteFun.ShowErrorMsg(panMsg, lblMsg, "现在不可以操作中队日记，请在规定时间内操作");
